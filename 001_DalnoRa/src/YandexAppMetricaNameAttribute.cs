@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds AppMetrica user-profile updates for the "name" attribute.
+/// </summary>
+public class YandexAppMetricaNameAttribute
+{
+    private const string AttributeName = "name";
+    
+    public YandexAppMetricaUserProfileUpdate WithValue (string value) {
+        return new YandexAppMetricaUserProfileUpdate(
+            attributeName: AttributeName,
+            operation: "withValue",
+            atributeValue: null,
+            arguments: value
+        );
+    }
+
+    /// <summary>
+    /// The reset carries no value, only the withValueReset operation.
+    /// </summary>
+    public YandexAppMetricaUserProfileUpdate WithValueReset () {
+        return new YandexAppMetricaUserProfileUpdate(
+            attributeName: AttributeName,
+            operation: "withValueReset",
+            atributeValue: null
+        );
+    }
+}
