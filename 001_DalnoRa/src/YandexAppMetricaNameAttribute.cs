@@ -10,9 +10,9 @@ public class YandexAppMetricaNameAttribute
     public YandexAppMetricaUserProfileUpdate WithValue (string value) {
         return new YandexAppMetricaUserProfileUpdate(
             attributeName: AttributeName,
-            operation: "withValue",
-            atributeValue: null,
-            arguments: value
+            methodName: "withValue",
+            key: null,
+            values: value
         );
     }
 
@@ -22,8 +22,8 @@ public class YandexAppMetricaNameAttribute
     public YandexAppMetricaUserProfileUpdate WithValueReset () {
         return new YandexAppMetricaUserProfileUpdate(
             attributeName: AttributeName,
-            operation: "withValueReset",
-            atributeValue: null
+            methodName: "withValueReset",
+            key: null
         );
     }
 }

@@ -1,0 +1,57 @@
+using DalnoRa.Core;
+using DalnoRa.Game.Common;
+using UnityEngine;
+using UnityEngine.Analytics;
+using UnityEngine.UI;
+
+namespace DalnoRa.Game.Popups
+{
+    /// <summary>
+    /// This popup sells a pack of one booster for coins; the pack size and price come from the
+    /// game configuration.
+    /// </summary>
+    public class BuyBoostersPopup : Popup
+    {
+        [SerializeField] private Text amountText;
+        [SerializeField] private Text costText;
+
+        private BoosterType boosterType;
+
+        public void SetBooster(BoosterType type)
+        {
+            boosterType = type;
+            var config = PuzzleMatchManager.instance.gameConfig;
+            amountText.text = "x" + config.ingameBoosterAmount[type];
+            costText.text = config.ingameBoosterCost[type].ToString();
+        }
+
+        public void OnBuyButtonPressed()
+        {
+            var puzzleMatchManager = PuzzleMatchManager.instance;
+            var amount = puzzleMatchManager.gameConfig.ingameBoosterAmount[boosterType];
+            var cost = puzzleMatchManager.gameConfig.ingameBoosterCost[boosterType];
+            if (puzzleMatchManager.coinsSystem.AvailableCoins(cost))
+            {
+                puzzleMatchManager.coinsSystem.SpendCoins(cost);
+                var total = ZPlayerPrefs.GetInt(boosterType + "Total") + amount;
+                ZPlayerPrefs.SetInt(boosterType + "Total", total);
+                ZPlayerPrefs.Save();
+                AnalyticsAll.instance.item_spent(AcquisitionType.Soft, TransactionContext.beforeGameBooster, cost,
+                    boosterType.ToString(), total, Variables.LevelNeedPlay, ItemType.Booster);
+                Close(true);
+            }
+            else
+            {
+                // Too few coins: the coins shop opens instead.
+                var scene = parentScene;
+                Close(true);
+                scene.OpenPopup<BuyCoinsPopup>("BuyCoinsPopup");
+            }
+        }
+
+        public void OnCloseButtonPressed()
+        {
+            Close(true);
+        }
+    }
+}

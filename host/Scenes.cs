@@ -1,0 +1,121 @@
+// The scene builders: each creates the root objects that its scene's code expects, with the
+// prefabs and settings the inspector would hold. Art and layout are blank placeholders.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using DalnoRa.Common;
+using DalnoRa.Core;
+using DalnoRa.Game.Common;
+using DalnoRa.Game.Popups;
+using DalnoRa.Game.Scenes;
+using DalnoRa.Game.UI;
+using UnityEngine;
+using UnityEngine.Headless;
+using UnityEngine.UI;
+
+namespace DalnoRa.Host
+{
+    public static class Scenes
+    {
+        public const string Splash = "Loader";
+
+        static readonly string[] soundNames = { "Button", "RandomBall", "RewardVideo", "Rain", "Lightning", "LineBack", "Remove3Lines", "X2" };
+
+        public static void Register()
+        {
+            Engine.RegisterScene(Splash, BuildSplash);
+            Engine.RegisterScene("HomeScene", BuildHome);
+        }
+
+        static void Camera()
+        {
+            GameObject cam = Make.Child(null, "Main Camera", typeof(Camera));
+            cam.tag = "MainCamera";
+            cam.transform.position = new Vector3(0, 0, -10);
+        }
+
+        static void BuildSplash()
+        {
+            Camera();
+            Loader loader = Make.Child(null, "Loader").AddComponent<Loader>();
+            Make.Set(loader, "popupManager", PopupManagerPrefab().GetComponent<PopupManager>());
+            Make.Set(loader, "gameManager", ManagerPrefab().GetComponent<PuzzleMatchManager>());
+            Make.Set(loader, "initialization", Make.Done(Make.Prefab("Initialization", typeof(Initialization))).GetComponent<Initialization>());
+            Make.Set(loader, "gdrp", GdprPrefab().GetComponent<GDRP>());
+            Make.Set(loader, "whenOpenPopup", Make.Prefab("WhenOpenPopup", typeof(WhenOpenPopup)).GetComponent<WhenOpenPopup>());
+            Make.Done(loader.gameObject);
+        }
+
+        static GameObject GdprPrefab()
+        {
+            GameObject gdpr = Make.Prefab("GDRP", typeof(Canvas), typeof(GDRP));
+            GameObject window = Make.Child(gdpr, "GdprWindow");
+            Make.Child(window, "GdprText", typeof(Text), typeof(LangText));
+            Make.Set(gdpr.GetComponent<GDRP>(), "window", window);
+            Make.Set(gdpr.GetComponent<GDRP>(), "acceptButton", Make.Child(window, "AcceptButton", typeof(AnimatedButton)).GetComponent<AnimatedButton>());
+            return Make.Done(gdpr);
+        }
+
+        /// The manager object with the systems beside it; the order of the components is the order of
+        /// their Awake calls.
+        static GameObject ManagerPrefab()
+        {
+            GameObject go = Make.Prefab("PuzzleMatchManager", typeof(AnalyticsAll), typeof(PuzzleMatchManager), typeof(Variables),
+                typeof(LivesSystem), typeof(CoinsSystem), typeof(SaleSystem), typeof(SafeSystem), typeof(LangManager),
+                typeof(SoundManager), typeof(RemoteTuningVariables), typeof(FbLike), typeof(IapManager));
+            PuzzleMatchManager manager = go.GetComponent<PuzzleMatchManager>();
+            manager.IapManager = go.GetComponent<IapManager>();
+            manager.levelAmount = Make.CountFiles("Levels");
+            manager.ballAmount = Make.CountFiles("Ball");
+            SoundManager sound = go.GetComponent<SoundManager>();
+            Make.Set(sound, "sounds", soundNames.Select(n => new AudioClip { name = n }).ToList());
+            GameObject pool = Make.Child(go, "SoundFxPool", typeof(ObjectPool));
+            GameObject soundFx = Make.Prefab("SoundFx", typeof(AudioSource), typeof(SoundFx), typeof(PooledObject));
+            Make.Set(pool.GetComponent<ObjectPool>(), "prefab", soundFx);
+            Make.Set(sound, "soundFxPool", pool.GetComponent<ObjectPool>());
+            return Make.Done(go);
+        }
+
+        static GameObject PopupManagerPrefab()
+        {
+            GameObject go = Make.Prefab("PopupManager", typeof(PopupManager));
+            PopupManager manager = go.GetComponent<PopupManager>();
+            GameObject panel = Make.Child(go, "Panel", typeof(RectTransform), typeof(Image));
+            panel.SetActive(false);
+            Make.Set(manager, "panel", panel);
+            Make.Set(manager, "dark", new Color(0, 0, 0, 0.6f));
+            Make.Set(manager, "light", new Color(0, 0, 0, 0));
+            PopupList list = ScriptableObject.CreateInstance<PopupList>();
+            list.Popups = Popups.All();
+            Make.Set(manager, "popupList", list);
+            return Make.Done(go);
+        }
+
+        static void BuildHome()
+        {
+            Camera();
+            GameObject music = Make.Child(null, "BackgroundMusic", typeof(AudioSource), typeof(BackgroundMusic));
+            GameObject canvas = Make.Child(null, "Canvas", typeof(RectTransform), typeof(Canvas), typeof(HomeScene));
+            HomeScene home = canvas.GetComponent<HomeScene>();
+            Make.Set(home, "canvas", canvas.GetComponent<Canvas>());
+            Make.Set(home, "soundButton", SwapButton(canvas, "SoundButton"));
+            Make.Set(home, "musicButton", SwapButton(canvas, "MusicButton"));
+            Make.Set(home, "shopBallButton", Make.Child(canvas, "ShopBallButton", typeof(AnimatedButton)));
+            Make.Child(canvas, "PlayButton", typeof(PlayButton));
+            GameObject lives = Make.Child(canvas, "BuyLivesBar", typeof(BuyLivesBar));
+            Make.Set(lives.GetComponent<BuyLivesBar>(), "homeScene", home);
+            Make.Child(canvas, "FbButton", typeof(FbButton));
+            Make.Set(Make.Child(canvas, "SafeButton", typeof(SafeButton)).GetComponent<SafeButton>(), "scene", home);
+            Make.Child(canvas, "SaleButton", typeof(SaleButton));
+            Make.Child(canvas, "VipButton", typeof(VipButton));
+            Make.Set(Make.Child(canvas, "RewardedAdButton", typeof(RewardedAdButton)).GetComponent<RewardedAdButton>(), "activate", true);
+            Make.Done(music);
+            Make.Done(canvas);
+        }
+
+        static AnimatedButton SwapButton(GameObject parent, string name)
+        {
+            return Make.Child(parent, name, typeof(Image), typeof(SpriteSwapper), typeof(AnimatedButton)).GetComponent<AnimatedButton>();
+        }
+    }
+}

@@ -1,0 +1,22 @@
+// Stand-in for DOTween's DG.Tweening.Color2 (a pair of colours, as LineRenderer.DOColor takes).
+using UnityEngine;
+
+namespace DG.Tweening
+{
+    public struct Color2
+    {
+        public Color ca;
+        public Color cb;
+
+        public Color2(Color ca, Color cb)
+        {
+            this.ca = ca;
+            this.cb = cb;
+        }
+
+        internal static Color2 LerpUnclamped(Color2 a, Color2 b, float t)
+        {
+            return new Color2(Color.LerpUnclamped(a.ca, b.ca, t), Color.LerpUnclamped(a.cb, b.cb, t));
+        }
+    }
+}

@@ -1,0 +1,10 @@
+// Stand-in for Unity.Collections.WriteOnlyAttribute (headless engine stand-in; a job-safety hint, no effect here).
+using System;
+
+namespace Unity.Collections
+{
+    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Parameter)]
+    public sealed class WriteOnlyAttribute : Attribute
+    {
+    }
+}

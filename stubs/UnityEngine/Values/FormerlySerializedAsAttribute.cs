@@ -1,0 +1,16 @@
+// Stand-in for Unity's UnityEngine.Serialization.FormerlySerializedAsAttribute (headless engine stand-in; gives the namespace the game imports).
+using System;
+
+namespace UnityEngine.Serialization
+{
+    [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
+    public class FormerlySerializedAsAttribute : Attribute
+    {
+        public FormerlySerializedAsAttribute(string oldName)
+        {
+            this.oldName = oldName;
+        }
+
+        public string oldName { get; }
+    }
+}
