@@ -86,7 +86,7 @@ namespace DalnoRa.Host
             var targets = new List<Component>();
             if (popups.Count > 0)
                 targets.AddRange(popups.Last().GetComponents<MonoBehaviour>());
-            else if (scene != null)
+            if (scene != null)
                 targets.Add(scene);
             foreach (Component target in targets)
             {

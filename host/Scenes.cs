@@ -50,7 +50,7 @@ namespace DalnoRa.Host
         {
             GameObject gdpr = Make.Prefab("GDRP", typeof(Canvas), typeof(GDRP));
             GameObject window = Make.Child(gdpr, "GdprWindow");
-            Make.Child(window, "GdprText", typeof(Text), typeof(LangText));
+            Make.Set(Make.Child(window, "GdprText", typeof(Text), typeof(LangText)).GetComponent<LangText>(), "key", "text_GDPR_popup");
             Make.Set(gdpr.GetComponent<GDRP>(), "window", window);
             Make.Set(gdpr.GetComponent<GDRP>(), "acceptButton", Make.Child(window, "AcceptButton", typeof(AnimatedButton)).GetComponent<AnimatedButton>());
             return Make.Done(gdpr);
