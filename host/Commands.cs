@@ -145,6 +145,9 @@ namespace DalnoRa.Host
             foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
                 if (!string.IsNullOrEmpty(text.text))
                     Debug.Log("  " + Path(text.transform) + ": " + text.text.Replace("\n", " "));
+            foreach (SpriteSwapper swapper in UnityEngine.Object.FindObjectsOfType<SpriteSwapper>())
+                Debug.Log("  " + Path(swapper.transform) + ": " + swapper.GetComponent<Image>().sprite?.name);
+            Board.Show();
             Debug.Log("coins: " + Variables.TotalCoins + "  lives: " + Variables.TotalLives + "  level: " + Variables.LevelNeedPlay);
         }
     }

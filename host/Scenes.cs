@@ -25,6 +25,7 @@ namespace DalnoRa.Host
         {
             Engine.RegisterScene(Splash, BuildSplash);
             Engine.RegisterScene("HomeScene", BuildHome);
+            Engine.RegisterScene("GameScene", GameSceneBuilder.Build);
         }
 
         static void Camera()
@@ -62,7 +63,7 @@ namespace DalnoRa.Host
         {
             GameObject go = Make.Prefab("PuzzleMatchManager", typeof(AnalyticsAll), typeof(PuzzleMatchManager), typeof(Variables),
                 typeof(LivesSystem), typeof(CoinsSystem), typeof(SaleSystem), typeof(SafeSystem), typeof(LangManager),
-                typeof(SoundManager), typeof(RemoteTuningVariables), typeof(FbLike), typeof(IapManager));
+                typeof(SoundManager), typeof(RemoteTuningVariables), typeof(FbLike), typeof(IapManager), typeof(AboutPurchased));
             PuzzleMatchManager manager = go.GetComponent<PuzzleMatchManager>();
             manager.IapManager = go.GetComponent<IapManager>();
             manager.levelAmount = Make.CountFiles("Levels");
@@ -104,11 +105,32 @@ namespace DalnoRa.Host
             Make.Child(canvas, "PlayButton", typeof(PlayButton));
             GameObject lives = Make.Child(canvas, "BuyLivesBar", typeof(BuyLivesBar));
             Make.Set(lives.GetComponent<BuyLivesBar>(), "homeScene", home);
+            GameObject plus = Make.Child(lives, "buttonplus", typeof(AnimatedButton));
+            plus.GetComponent<AnimatedButton>().onClick.AddListener(lives.GetComponent<BuyLivesBar>().OnBuyButtonPressed);
+            Make.Set(lives.GetComponent<BuyLivesBar>(), "buttonplus", plus);
+            GameObject livesPanel = Make.Child(lives, "panelNumLivesText");
+            Make.Set(lives.GetComponent<BuyLivesBar>(), "panelNumLivesText", livesPanel);
+            Make.Set(lives.GetComponent<BuyLivesBar>(), "numLivesText", Make.Child(livesPanel, "numLivesText", typeof(Text)).GetComponent<Text>());
             Make.Child(canvas, "FbButton", typeof(FbButton));
-            Make.Set(Make.Child(canvas, "SafeButton", typeof(SafeButton)).GetComponent<SafeButton>(), "scene", home);
-            Make.Child(canvas, "SaleButton", typeof(SaleButton));
-            Make.Child(canvas, "VipButton", typeof(VipButton));
-            Make.Set(Make.Child(canvas, "RewardedAdButton", typeof(RewardedAdButton)).GetComponent<RewardedAdButton>(), "activate", true);
+            GameObject safe = Make.Child(canvas, "SafeButton", typeof(AnimatedButton), typeof(SafeButton));
+            Make.Set(safe.GetComponent<SafeButton>(), "scene", home);
+            safe.GetComponent<AnimatedButton>().onClick.AddListener(safe.GetComponent<SafeButton>().OnButtonPressed);
+            GameObject sale = Make.Child(canvas, "SaleButton", typeof(AnimatedButton), typeof(SaleButton));
+            Make.Set(sale.GetComponent<SaleButton>(), "sale", sale);
+            sale.GetComponent<AnimatedButton>().onClick.AddListener(sale.GetComponent<SaleButton>().OnButtonPressed);
+            GameObject vip = Make.Child(canvas, "VipButton", typeof(AnimatedButton), typeof(VipButton));
+            Make.Set(vip.GetComponent<VipButton>(), "button", vip);
+            GameObject vipTime = Make.Child(vip, "timePanel");
+            Make.Set(vip.GetComponent<VipButton>(), "timePanel", vipTime);
+            Make.Set(vip.GetComponent<VipButton>(), "time", Make.Child(vipTime, "time", typeof(Text)).GetComponent<Text>());
+            vip.GetComponent<AnimatedButton>().onClick.AddListener(vip.GetComponent<VipButton>().OnButtonPressed);
+            GameObject ad = Make.Child(canvas, "RewardedAdButton", typeof(Animator), typeof(AnimatedButton), typeof(RewardedAdButton));
+            Make.Set(ad.GetComponent<RewardedAdButton>(), "activate", true);
+            Make.Set(ad.GetComponent<RewardedAdButton>(), "button", ad);
+            ad.GetComponent<AnimatedButton>().onClick.AddListener(ad.GetComponent<RewardedAdButton>().OnButtonPressed);
+            // Nothing in the game opens the spin wheel: its button is wired to the popup here.
+            GameObject spin = Make.Child(canvas, "SpinButtonAdv", typeof(AnimatedButton), typeof(SpinButtonAdv));
+            spin.GetComponent<AnimatedButton>().onClick.AddListener(() => home.OpenPopup<SpinWheelPopup>("SpinWheelPopup"));
             Make.Done(music);
             Make.Done(canvas);
         }

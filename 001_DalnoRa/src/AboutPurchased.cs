@@ -77,12 +77,12 @@ public class AboutPurchased : MonoBehaviour
 
     private void Load()
     {
-        // A missing file leaves an empty log with a zero total.
+        // A missing or empty file leaves an empty log with a zero total.
         purchasedInfo = new PurchasedInfo();
         if (FileUtils.FileExistsApplication(path)) //загрузка сериализированного в Json чтения значений игроком с файла 
         {
             fsSerializer serializer = new fsSerializer();
-            purchasedInfo = FileUtils.LoadJsonFileCrypt<PurchasedInfo>(serializer, path);
+            purchasedInfo = FileUtils.LoadJsonFileCrypt<PurchasedInfo>(serializer, path) ?? purchasedInfo;
         }
 
     }

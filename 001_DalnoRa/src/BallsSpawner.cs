@@ -9,6 +9,7 @@ using DalnoRa.Game.Common;
 using DalnoRa.Game.Scenes;
 using DalnoRa.Game.Popups;
 using DalnoRa.Game.UI;
+using PopupsManager = DalnoRa.Game.Scenes.GameScene;
 
 /// <summary>
 /// Fires a volley of pooled balls from one spot, tracks the shot's state, and moves to where the

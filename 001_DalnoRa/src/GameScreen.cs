@@ -6,6 +6,7 @@ using DalnoRa.Game.Scenes;
 using DalnoRa.Game.UI;
 using UnityEngine;
 using UnityEngine.UI;
+using PopupsManager = DalnoRa.Game.Scenes.GameScene;
 
 /// <summary>
 /// The main game screen.

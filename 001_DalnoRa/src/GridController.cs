@@ -588,7 +588,7 @@ public class GridController : MonoBehaviour
             {
                 int defVal = cell.Tile.DefValue;
                 Destroy(cell.Tile.gameObject);
-                CreateTileInCell((int)ObstacleTypes.EnergyBallBoosterTile, defVal, cell);
+                CreateTileInCell((int)ObstacleTypes.EnergyBall, defVal, cell);
             }
             else
             {
@@ -633,7 +633,7 @@ public class GridController : MonoBehaviour
             {
                 int defVal = cell.Tile.DefValue;
                 Destroy(cell.Tile.gameObject);
-                CreateTileInCell((int)ObstacleTypes.RocketHorizontalBoosterTile, defVal, cell);
+                CreateTileInCell((int)ObstacleTypes.RocketHorizontal, defVal, cell);
             }
             else
             {
@@ -669,7 +669,7 @@ public class GridController : MonoBehaviour
             {
                 int defVal = cell.Tile.DefValue;
                 Destroy(cell.Tile.gameObject);
-                CreateTileInCell((int)ObstacleTypes.RocketVerticalBoosterTile, defVal, cell);
+                CreateTileInCell((int)ObstacleTypes.RocketVertical, defVal, cell);
             }
             else
             {

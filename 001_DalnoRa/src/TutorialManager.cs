@@ -2,6 +2,7 @@ using System.Collections;
 using System.Collections.Generic;
 using DalnoRa.Core;
 using UnityEngine;
+using PopupsManager = DalnoRa.Game.Scenes.GameScene;
 
 public class TutorialManager : MonoBehaviour
 {

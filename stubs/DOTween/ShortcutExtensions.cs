@@ -7,6 +7,7 @@ namespace DG.Tweening
     public static class ShortcutExtensions
     {
         static readonly Func<float, float, float, float> LerpFloat = (a, b, t) => a + (b - a) * t;
+        static readonly Func<Vector3, Vector3, float, Vector3> LerpVector3 = (a, b, t) => a + (b - a) * t;
 
         public static Tweener DOMoveX(this Transform target, float endValue, float duration, bool snapping = false)
         {
@@ -19,6 +20,16 @@ namespace DG.Tweening
                     target.position = p;
                 },
                 LerpFloat, endValue, duration, target);
+        }
+
+        public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
+        {
+            return new ValueTweener<Vector3>(() => target.position, p => target.position = p, LerpVector3, endValue, duration, target);
+        }
+
+        public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
+        {
+            return new ValueTweener<Vector3>(() => target.localPosition, p => target.localPosition = p, LerpVector3, endValue, duration, target);
         }
 
         public static Tweener DOScaleY(this Transform target, float endValue, float duration)

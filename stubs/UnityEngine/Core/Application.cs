@@ -52,6 +52,11 @@ namespace UnityEngine
 
         public static int targetFrameRate { get; set; }
 
+        public static string identifier
+        {
+            get { return "com.example.tilesballs"; }
+        }
+
         public static bool isQuitting
         {
             get { return quitRequested; }

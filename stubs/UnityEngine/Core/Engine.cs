@@ -45,12 +45,10 @@ namespace UnityEngine.Headless
         /// Forgets every object and state; the data folder for PlayerPrefs is read anew.
         public static void Reset()
         {
-            foreach (GameObject go in objects)
-            {
-                go.destroyed = true;
-                foreach (Component c in go.components)
-                    c.destroyed = true;
-            }
+            pendingAwake = null;
+            foreach (GameObject go in objects.ToArray())
+                if (!go.destroyed && go.transform.parent == null)
+                    DestroyNow(go);
             objects.Clear();
             destroyQueue.Clear();
             scheduled.Clear();

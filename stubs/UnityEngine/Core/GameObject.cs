@@ -89,6 +89,9 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            // A UI graphic lives on a RectTransform, which Unity adds with it.
+            if (typeof(UI.Graphic).IsAssignableFrom(type) && !(components[0] is RectTransform))
+                components[0] = ((Transform)components[0]).ToRect();
             Component c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);

@@ -121,6 +121,18 @@ namespace UnityEngine
             Engine.Reparented(gameObject, wasActive);
         }
 
+        internal RectTransform ToRect()
+        {
+            RectTransform rt = new RectTransform { localPos = localPos, localRot = localRot, localScl = localScl, parentTransform = parentTransform };
+            rt.gameObject = gameObject;
+            rt.children.AddRange(children);
+            foreach (Transform child in children)
+                child.parentTransform = rt;
+            if (parentTransform != null)
+                parentTransform.children[parentTransform.children.IndexOf(this)] = rt;
+            return rt;
+        }
+
         internal void SetParentSilently(Transform newParent)
         {
             if (parentTransform != null)

@@ -22,6 +22,11 @@ namespace DalnoRa.Game.Common
         public Dictionary<BoosterType, int> ingameBoosterAmount = new Dictionary<BoosterType, int>();
         public Dictionary<BoosterType, int> ingameBoosterCost = new Dictionary<BoosterType, int>();
 
+        /// <summary>
+        /// The coins packs of the coins shop, one row each.
+        /// </summary>
+        public List<IapItem> iapItems = new List<IapItem>();
+
         public List<IapItem> saleItem = new List<IapItem>();
         public List<IapItem> safeItem = new List<IapItem>();
         public List<IapItem> spinWheelItem = new List<IapItem>();

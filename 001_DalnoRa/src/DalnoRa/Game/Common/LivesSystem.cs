@@ -49,6 +49,7 @@ namespace DalnoRa.Game.Common
                     {
                         Core.Variables.VipTestStatus = false;
                         StopCountdown();
+                        statusVipTest = false;
                     }
                 }
                 else if (Core.Variables.SaleBuy && ZPlayerPrefs.HasKey("InfiniteTimeEnd"))
@@ -67,6 +68,7 @@ namespace DalnoRa.Game.Common
                     {
                         Core.Variables.SaleBuy = false;
                         StopCountdown();
+                        statusInfiniteSale = false;
                     }
                 }
                 // Runs even when a VIP test or infinite sale countdown was just started above, so
@@ -169,11 +171,13 @@ namespace DalnoRa.Game.Common
                     {
                         Core.Variables.VipTestStatus = false;
                         StopCountdown();
+                        statusVipTest = false;
                     }
                     else if (statusInfiniteSale)
                     {
                         Core.Variables.SaleBuy = false;
                         StopCountdown();
+                        statusInfiniteSale = false;
                     }
                     else
                     {

@@ -1,6 +1,7 @@
 using System;
 using DalnoRa.Core;
 using UnityEngine;
+using PopupsManager = DalnoRa.Game.Scenes.GameScene;
 
 namespace DalnoRa.Game.Popups
 {
@@ -24,8 +25,7 @@ namespace DalnoRa.Game.Popups
 
         public void OnExitButtonPressed()
         {
-            // Analytics reads the stopwatch and counters after the lose popup has been requested;
-            // bombAdd is passed twice.
+            // Analytics reads the stopwatch and counters after the lose popup has been requested.
             PopupsManager.Instance.OpenLosePopup();
             AnalyticsAll.instance.level_quit(AppManager.gameManager.LevelPlay,
                                 PopupsManager.Instance.haveEnergyBall,
@@ -36,7 +36,7 @@ namespace DalnoRa.Game.Popups
                                 PopupsManager.Instance.bombAdd,
                                 PopupsManager.Instance.LightningAdd,
                                 PopupsManager.Instance.x2Add,
-                                PopupsManager.Instance.bombAdd,
+                                PopupsManager.Instance.BackAdd,
                                 Stopwatch.timer);
             // Unlike the other buttons, this one does not raise OnExitPopupsHide.
             Close();

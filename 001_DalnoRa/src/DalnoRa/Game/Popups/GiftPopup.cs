@@ -24,11 +24,12 @@ namespace DalnoRa.Game.Popups
             
             Variables.SaleBuy = true;
 
+            // The lives granted are MaxLives - TotalLives, read before TimeInfinite fills them; for
+            // example, a max of 5 with 2 left reports 3.
+            var livesGranted = Variables.MaxLives - Variables.TotalLives;
             puzzleMatchManager.livesSystem.TimeInfinite();
-            // The lives granted are reported as MaxLives - TotalLives; for example, a max of 5
-            // with 2 left reports 3.
             AnalyticsAll.instance.item_acquired(AcquisitionType.Soft, TransactionContext.gift,
-                Variables.MaxLives - Variables.TotalLives, ItemId.Lifes.ToString(),
+                livesGranted, ItemId.Lifes.ToString(),
                 Variables.MaxLives, Variables.LevelNeedPlay, ItemType.gift);
             
             AnalyticsAll.instance.item_acquired(AcquisitionType.Soft, TransactionContext.gift,

@@ -97,9 +97,8 @@ namespace DalnoRa.Game.Popups
         }
 
         /// <summary>
-        /// Only the countdown text is updated here. One day, 2 h, 3 m and 4 s shows "01:02:03:04".
-        /// TotalHours is a double, so the minutes-only form is used only for a zero span ("00:00");
-        /// 5 minutes shows "00:05:00".
+        /// Only the countdown text is updated here. One day, 2 h, 3 m and 4 s shows "01:02:03:04";
+        /// under an hour it is minutes and seconds: 5 minutes shows "05:00".
         /// </summary>
         private void OnChanged(int numCoins, System.TimeSpan timeSpan, IdDateTime idDateTime)
         {
@@ -107,7 +106,7 @@ namespace DalnoRa.Game.Popups
             {
                 time.text = string.Format("{0:D2}:{1:D2}:{2:D2}:{3:D2}", timeSpan.Days, timeSpan.Hours, timeSpan.Minutes, timeSpan.Seconds);
             }
-            else if (timeSpan.TotalHours == 0)
+            else if (timeSpan.Hours == 0)
             {
                 time.text = string.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
             }

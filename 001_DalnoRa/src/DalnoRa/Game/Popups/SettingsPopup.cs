@@ -86,7 +86,7 @@ namespace DalnoRa.Game.Popups
 
         public void OnInfoButtonPressed()
         {
-            parentScene.OpenPopup<AlertPopup>("InfoPopup", null, true);
+            parentScene.OpenPopup<InfoPopup>("InfoPopup", null, true);
         }
 
         public void OnSoundSliderValueChanged()

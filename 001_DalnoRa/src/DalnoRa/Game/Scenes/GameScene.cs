@@ -57,6 +57,16 @@ namespace DalnoRa.Game.Scenes
 
         private TypeDeath typeDeath;
 
+        /// <summary>
+        /// The open game scene; the board's scripts reach its public surface as PopupsManager.Instance.
+        /// </summary>
+        public static GameScene Instance { get; private set; }
+
+        private void Awake()
+        {
+            Instance = this;
+        }
+
         private void Start()
         {
             // The level number is copied once at start, so every analytics call in this scene

@@ -126,7 +126,7 @@ namespace DalnoRa.Game.UI
                     //ball acquired
                     AnalyticsAll.instance.item_acquired(AcquisitionType.Soft,
                         TransactionContext.ballSelected, 1, ballNumber.ToString(),
-                        ShopBallsPopup.instance.ballAmount - ShopBallsPopup.instance.listfreeBall().Count + 1,
+                        ShopBallsPopup.instance.ballAmount - ShopBallsPopup.instance.listfreeBall().Count,
                         Variables.LevelNeedPlay,
                         ItemType.ball);
                     

@@ -19,8 +19,8 @@ namespace DalnoRa.Game.UI {
         private Animator animator;
 
         /// <summary>
-        /// True from the moment an ad is shown until its coins are granted; blocks a second show
-        /// and stops check from re-showing the button meanwhile.
+        /// True from the moment an ad is shown until its coins are granted or the video fails or is
+        /// skipped; blocks a second show and stops check from re-showing the button meanwhile.
         /// </summary>
         private bool status;
 
@@ -50,6 +50,8 @@ namespace DalnoRa.Game.UI {
 
             if(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO) && !status){
                 status = true;
+                // The spin wheel popup takes the callbacks while it is open; they come back here.
+                Appodeal.setRewardedVideoCallbacks(this);
                 Appodeal.show(Appodeal.REWARDED_VIDEO);
             }else{
                 button.SetActive(Appodeal.isLoaded(Appodeal.REWARDED_VIDEO));
@@ -85,6 +87,7 @@ namespace DalnoRa.Game.UI {
 
         public void onRewardedVideoFailedToLoad()
         {
+            status = false;
         }
 
         public void onRewardedVideoShown()
@@ -95,6 +98,7 @@ namespace DalnoRa.Game.UI {
         public void onRewardedVideoClosed(bool finished)
         {
             if(!finished){
+                status = false;
                 AnalyticsAll.instance.ad_skip(true, TypeAd.rewardedVideo, FromAd.rewardedButtom);
             }
         }

@@ -84,7 +84,7 @@ namespace DalnoRa.Game.UI
             {
                 coins.text = numCoins.ToString();
             }
-            else if(timeSpan.TotalHours == 0)
+            else if(timeSpan.Hours == 0)
             {
                 coins.text = String.Format("{0:D2}:{1:D2}", timeSpan.Minutes, timeSpan.Seconds);
             }

@@ -1,0 +1,6 @@
+/// <summary>
+/// Kept by PreviewDrawer for the hits of its aim line.
+/// </summary>
+public class RaycastHitHelper
+{
+}
