@@ -148,6 +148,10 @@ namespace DalnoRa.Host
             foreach (SpriteSwapper swapper in UnityEngine.Object.FindObjectsOfType<SpriteSwapper>())
                 Debug.Log("  " + Path(swapper.transform) + ": " + swapper.GetComponent<Image>().sprite?.name);
             Board.Show();
+            if (Engine.ActiveScene == "GameScene" || popups.Any(p => p.GetComponent<DalnoRa.Game.Popups.StartGamePopup>() != null))
+                Debug.Log("boosters: EnergyBall " + Variables.EnergyBallTotal + "  RocketHorizontal " + Variables.RocketHorizontalTotal
+                    + "  RocketVertical " + Variables.RocketVerticalTotal + "  Lightning " + Variables.LightningTotal
+                    + "  x2 " + Variables.x2Total + "  Back " + Variables.BackTotal);
             Debug.Log("coins: " + Variables.TotalCoins + "  lives: " + Variables.TotalLives + "  level: " + Variables.LevelNeedPlay);
         }
     }

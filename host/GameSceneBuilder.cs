@@ -3,7 +3,10 @@
 // spawner, GUIManager with the GameScreen, TutorialManager), with the settings assets from Resources.
 // Balls, tiles and borders get the physics layers that the sweeps' masks hold.
 using System.Collections.Generic;
+using DalnoRa.Core;
+using DalnoRa.Game.Common;
 using DalnoRa.Game.Scenes;
+using DalnoRa.Game.UI;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -29,13 +32,16 @@ namespace DalnoRa.Host
 
             GameObject canvas = Make.Child(null, "Canvas", typeof(RectTransform), typeof(Canvas), typeof(GameScene));
             Make.Set(canvas.GetComponent<GameScene>(), "canvas", canvas.GetComponent<Canvas>());
+            Make.Set(canvas.GetComponent<GameScene>(), "Lightning", BoosterButton(canvas, "Lightning", BoosterType.Lightning));
+            Make.Set(canvas.GetComponent<GameScene>(), "x2", BoosterButton(canvas, "x2", BoosterType.x2));
+            Make.Set(canvas.GetComponent<GameScene>(), "back", BoosterButton(canvas, "back", BoosterType.Back));
             Make.Done(canvas);
 
             Make.Child(null, "LevelsFactory", typeof(LevelsFactory));
             Make.Child(null, "Stopwatch", typeof(Stopwatch));
 
             Pool pool = Make.Child(null, "Pool", typeof(Pool)).GetComponent<Pool>();
-            Make.Set(pool, "structures", new List<BaseObstacleStructure> { Structure(ObstacleTypes.Quad1x1, TilePrefab<QuadTile>("Quad1x1")) });
+            Make.Set(pool, "structures", Tiles.Structures(settings));
             Make.Set(pool, "gameSettings", settings);
 
             GameObject app = Make.Child(null, "AppManager", typeof(AppManager));
@@ -47,22 +53,20 @@ namespace DalnoRa.Host
             Make.Done(app);
         }
 
-        /// A tile prefab: the tile, its collider and its defence on one object in the tiles' layer.
-        static T TilePrefab<T>(string name) where T : BaseObstacleTile
+        /// An in-level booster button (the scene's Lightning, x2 and back objects): its press uses
+        /// the booster, its amount group holds the count.
+        static GameObject BoosterButton(GameObject canvas, string name, BoosterType type)
         {
-            GameObject go = Make.Prefab(name, typeof(BoxCollider), typeof(T), typeof(TileHP));
-            go.layer = TileLayer;
-            Make.Set(go.GetComponent<T>(), "tileCollider", go.GetComponent<BoxCollider>());
-            return Make.Done(go).GetComponent<T>();
-        }
-
-        static BaseObstacleStructure Structure(ObstacleTypes type, BaseObstacleTile prefab)
-        {
-            BaseObstacleStructure structure = ScriptableObject.CreateInstance<BaseObstacleStructure>();
-            Make.Set(structure, "obstacleType", type);
-            Make.Set(structure, "prefab", prefab);
-            Make.Set(structure, "fillingSpaceComponent", new FillingSpaceComponent());
-            return structure;
+            GameObject go = Make.Child(canvas, name, typeof(AnimatedButton), typeof(ClickCall), typeof(BuyBoosterInGameButton));
+            BuyBoosterInGameButton button = go.GetComponent<BuyBoosterInGameButton>();
+            button.boosterType = type;
+            Make.Set(button, "gameScene", canvas.GetComponent<GameScene>());
+            go.GetComponent<ClickCall>().target = button;
+            go.GetComponent<ClickCall>().method = "OnButtonPressed";
+            GameObject amount = Make.Child(go, "amountGroup");
+            button.amountGroup = amount;
+            Make.Set(button, "amountText", Make.Child(amount, "amountText", typeof(Text)).GetComponent<Text>());
+            return go;
         }
 
         static GameManager GameManagerPrefab(GameSettings settings)

@@ -32,9 +32,11 @@ namespace DalnoRa.Host
                 Popup("BuyLivesPopup", typeof(BuyLivesPopup)),
                 Popup("AllLevelsPassedPopup", typeof(AllLevelsPassedPopup)),
                 StartGame(),
-                Popup("WinPopup", typeof(WinPopup)),
-                Popup("MovesDelete3linesPopup", typeof(MovesDelete3linesPopup)),
-                Popup("ExitGamePopup", typeof(ExitGamePopup)),
+                Texts(Popup("WinPopup", typeof(WinPopup)), "cap_header_win_popup", "text_win_popup"),
+                Texts(Popup("LosePopup", typeof(LosePopup)), "cap_header_lose_popup"),
+                Continue(),
+                Texts(Popup("ExitGamePopup", typeof(ExitGamePopup)), "text_exit_game_popup"),
+                Pause(),
                 Texts(Popup("FbLikePopup", typeof(FbLikePopup)), "cap_header_fb_like_popup"),
                 Popup("VipPopup", typeof(VipPopup)),
                 Popup("VipGiftPopup", typeof(VipGiftPopup)),
@@ -48,7 +50,12 @@ namespace DalnoRa.Host
                 Sale("Sale300Popup", "sale2"),
                 Sale("Sale150Popup", "sale1"),
                 Spin(),
+                Popup("TutorialPopup", typeof(TutorialPopup)),
             };
+            // A prefab holds no scene: a popup's scene fields (parentScene, set when it opens) get no
+            // placeholder BaseScene, which FindObjectOfType<BaseScene> would find while it is open.
+            foreach (BaseScene placeholder in list.SelectMany(go => go.GetComponentsInChildren<BaseScene>(true)))
+                UnityEngine.Object.DestroyImmediate(placeholder.gameObject);
             return list;
         }
 
@@ -132,12 +139,27 @@ namespace DalnoRa.Host
             var buttons = new List<BuyBoosterButton>();
             foreach (BoosterType type in new[] { BoosterType.EnergyBall, BoosterType.RocketHorizontal, BoosterType.RocketVertical })
             {
-                BuyBoosterButton button = Make.Child(go, type + "Button", typeof(BuyBoosterButton)).GetComponent<BuyBoosterButton>();
-                button.boosterType = type;
-                buttons.Add(button);
+                buttons.Add(BoosterButton(go, type));
             }
             Make.Set(go.GetComponent<StartGamePopup>(), "buyBoosterButtons", buttons);
             return Make.Done(go);
+        }
+
+        /// A booster button of the start popup: its press chooses or buys the booster; the count and
+        /// the check mark are in its groups.
+        static BuyBoosterButton BoosterButton(GameObject popup, BoosterType type)
+        {
+            GameObject go = Make.Child(popup, type + "Button", typeof(AnimatedButton), typeof(ClickCall), typeof(BuyBoosterButton));
+            BuyBoosterButton button = go.GetComponent<BuyBoosterButton>();
+            button.boosterType = type;
+            go.GetComponent<ClickCall>().target = button;
+            go.GetComponent<ClickCall>().method = "OnButtonPressed";
+            button.amountGroup = Make.Child(go, "amountGroup");
+            Make.Set(button, "amountText", Make.Child(button.amountGroup, "amountText", typeof(Text)).GetComponent<Text>());
+            button.selectedGroup = Make.Child(go, "selectedGroup");
+            button.selectedGroup.SetActive(false);
+            Make.Child(button.selectedGroup, "check", typeof(Text)).GetComponent<Text>().text = "chosen";
+            return button;
         }
 
         /// The coins shop: its rows are copies of a row prefab with the booster counts under their
@@ -271,6 +293,34 @@ namespace DalnoRa.Host
             Make.Set(spinWheel, "chunks", chunks);
             Make.Set(spinWheel, "rewardTexts", texts);
             Make.Set(spinWheel, "dots", dots);
+            return Make.Done(go);
+        }
+
+        /// The continue offer: the moves and the bomb each have their own titles, shown by the
+        /// popup's type.
+        static GameObject Continue()
+        {
+            GameObject go = Make.Prefab("MovesDelete3linesPopup", typeof(RectTransform), typeof(MovesDelete3linesPopup));
+            Make.Set(go.GetComponent<MovesDelete3linesPopup>(), "movesGroup", Texts(Make.Child(go, "movesGroup"), "cap_header_moves_popup"));
+            Make.Set(go.GetComponent<MovesDelete3linesPopup>(), "bombGroup", Texts(Make.Child(go, "bombGroup"), "cap_header_delete_3lines_popup", "text_delete_3lines_popup"));
+            return Make.Done(go);
+        }
+
+        /// The pause: its sound and music buttons show their state with a SpriteSwapper, which a
+        /// click swaps besides calling the popup's toggle.
+        static GameObject Pause()
+        {
+            GameObject go = Texts(Make.Prefab("PausePopup", typeof(RectTransform), typeof(PausePopup)), "cap_header_pause_popup");
+            foreach (string name in new[] { "soundButton", "musicButton" })
+            {
+                GameObject button = Make.Child(go, name, typeof(Image), typeof(SpriteSwapper), typeof(AnimatedButton), typeof(ClickCall), typeof(ClickCall));
+                ClickCall[] calls = button.GetComponents<ClickCall>();
+                calls[0].target = go.GetComponent<PausePopup>();
+                calls[0].method = name == "soundButton" ? "OnSoundButtonPressed" : "OnMusicButtonPressed";
+                calls[1].target = button.GetComponent<SpriteSwapper>();
+                calls[1].method = "SwapSprite";
+                Make.Set(go.GetComponent<PausePopup>(), name, button);
+            }
             return Make.Done(go);
         }
 

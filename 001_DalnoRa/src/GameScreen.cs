@@ -281,10 +281,9 @@ public class GameScreen : BaseGUIScreen
     private void x2_OnClick()
     {
         if (Variables.x2Total <= 0) return;
-        // The transform and scale lines below change the prefab asset, not the spawned copy.
-        Instantiate(x2Effect, x2EffectTransform);
-        x2Effect.transform.localScale = Vector3.one;
-        x2Effect.transform.localPosition = Vector3.zero;
+        GameObject effect = Instantiate(x2Effect, x2EffectTransform);
+        effect.transform.localScale = Vector3.one;
+        effect.transform.localPosition = Vector3.zero;
         SoundManager.instance.PlaySound("X2",false);
         Onx2ButtonClick?.Invoke();
     }

@@ -1013,7 +1013,8 @@ public class GridController : MonoBehaviour
         levelData.Clear();
         foreach (GridCell element in gridCells)
         {
-            if (element.Tile != null)
+            // A tile the lightning brought to 0 breaks on its next frame: it is not kept.
+            if (element.Tile != null && (element.Tile.TileHP == null || element.Tile.DefValue > 0))
             {
                 LevelData data = new LevelData();
                 data.cell = element;

@@ -417,7 +417,7 @@ namespace UnityEngine.Headless
             foreach (MonoBehaviour b in Running().ToList())
             {
                 State s = StateOf(b);
-                if (!s.started && b.isActiveAndEnabled && s.awoken)
+                if (!s.started && b.isActiveAndEnabled && s.awoken && !b.destroyQueued && !b.gameObject.destroyQueued)
                 {
                     s.started = true;
                     Send(b, "Start");

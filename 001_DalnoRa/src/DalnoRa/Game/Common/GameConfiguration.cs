@@ -23,6 +23,11 @@ namespace DalnoRa.Game.Common
         public Dictionary<BoosterType, int> ingameBoosterCost = new Dictionary<BoosterType, int>();
 
         /// <summary>
+        /// The level at which each booster opens: BoosterOpenPopup shows it and gives its free amount.
+        /// </summary>
+        public Dictionary<BoosterType, int> boosterOpenLevel = new Dictionary<BoosterType, int>();
+
+        /// <summary>
         /// The coins packs of the coins shop, one row each.
         /// </summary>
         public List<IapItem> iapItems = new List<IapItem>();

@@ -1,11 +1,14 @@
 using DalnoRa.Core;
+using DalnoRa.Game.Popups;
 using UnityEngine;
 
 namespace DalnoRa.Game.Common
 {
     /// <summary>
     /// Decides what the end of a level opens for the player: after a loss from the configured
-    /// level on, the sale offer starts its countdown.
+    /// level on, the sale offer starts its countdown; after a win, the first offer the player has
+    /// reached and not yet seen opens over the win popup (the VIP gift, then the paid VIP once the
+    /// gift is over, the spin wheel).
     /// </summary>
     public class WhenOpenPopup : MonoBehaviour
     {
@@ -32,7 +35,12 @@ namespace DalnoRa.Game.Common
 
         public void openAll(EndGame endGame)
         {
-            if (endGame != EndGame.Loss || Variables.SaleActivate || Variables.SaleBuy)
+            if (endGame == EndGame.Win)
+            {
+                OpenOffer(FindObjectOfType<BaseScene>());
+                return;
+            }
+            if (Variables.SaleActivate || Variables.SaleBuy)
             {
                 return;
             }
@@ -43,6 +51,23 @@ namespace DalnoRa.Game.Common
                 Variables.SaleActivate = true;
                 Variables.SaleActivateFirstLossWhether = true;
                 PuzzleMatchManager.instance.saleSystem.TimerSale();
+            }
+        }
+
+        private void OpenOffer(BaseScene scene)
+        {
+            var level = Variables.LevelNeedPlay;
+            if (!Variables.VipTestStatusSee && level >= Variables.VipLevelActivate)
+            {
+                scene.OpenPopup<VipGiftPopup>("VipGiftPopup");
+            }
+            else if (Variables.VipTestStatusSee && !Variables.VipTestStatus && !Variables.VipBuyStatus && !Variables.VipBuyStatusSee)
+            {
+                scene.OpenPopup<VipPopup>("VipPopup");
+            }
+            else if (!Variables.SpinWheelSee && level >= Variables.SpinWheelActivateLevel)
+            {
+                scene.OpenPopup<SpinWheelPopup>("SpinWheelPopup");
             }
         }
     }

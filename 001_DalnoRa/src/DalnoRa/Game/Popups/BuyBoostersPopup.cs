@@ -1,5 +1,6 @@
 using DalnoRa.Core;
 using DalnoRa.Game.Common;
+using DalnoRa.Game.Scenes;
 using UnityEngine;
 using UnityEngine.Analytics;
 using UnityEngine.UI;
@@ -36,8 +37,12 @@ namespace DalnoRa.Game.Popups
                 var total = ZPlayerPrefs.GetInt(boosterType + "Total") + amount;
                 ZPlayerPrefs.SetInt(boosterType + "Total", total);
                 ZPlayerPrefs.Save();
-                AnalyticsAll.instance.item_spent(AcquisitionType.Soft, TransactionContext.beforeGameBooster, cost,
+                // The pack is bought before the level from the start popup, else in the level.
+                var context = parentScene is GameScene ? TransactionContext.inGameBooster : TransactionContext.beforeGameBooster;
+                AnalyticsAll.instance.item_acquired(AcquisitionType.Soft, context, amount,
                     boosterType.ToString(), total, Variables.LevelNeedPlay, ItemType.Booster);
+                AnalyticsAll.instance.item_spent(AcquisitionType.Soft, context, cost,
+                    ItemId.Coins.ToString(), Variables.TotalCoins, Variables.LevelNeedPlay, ItemType.coins);
                 Close(true);
             }
             else

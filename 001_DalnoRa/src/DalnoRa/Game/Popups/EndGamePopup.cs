@@ -6,7 +6,9 @@ namespace DalnoRa.Game.Popups
 {
     /// <summary>
     /// The base of the popups shown at the end of a level. It keeps the level's figures for the
-    /// analytics; a lost level (any death type but not) costs one life when the popup opens.
+    /// analytics; a lost level (any death type but not) costs one life when the popup opens. Exit
+    /// goes home; replay plays the level to play, unless no life is left or every level is passed:
+    /// then the home screen opens the popup that says so.
     /// </summary>
     public class EndGamePopup : Popup
     {
@@ -39,8 +41,8 @@ namespace DalnoRa.Game.Popups
         }
 
         /// <summary>
-        /// movesLevel is the level's move budget and moves what was left of it, so _Moves keeps
-        /// the moves used.
+        /// movesLevel is the level's move budget, each of the movesAdd continues added
+        /// NumExtraMoves to it, and moves is what was left of it, so _Moves keeps the moves used.
         /// </summary>
         public void SetValuesAnalytics(int level, bool energyBall, bool rocketHorizontal, bool rocketVertical, int movesLevel,
             int movesAdd, int moves, int bombAdd, int lightning, int x2Add, int back, int time, TypeDeath death, int levelDifficulty)
@@ -49,7 +51,7 @@ namespace DalnoRa.Game.Popups
             EnergyBall = energyBall;
             RocketHorizontal = rocketHorizontal;
             RocketVertical = rocketVertical;
-            _Moves = movesLevel - moves;
+            _Moves = movesLevel + movesAdd * Variables.NumExtraMoves - moves;
             MovesAdd = movesAdd;
             BombAdd = bombAdd;
             Lightning = lightning;
@@ -69,7 +71,10 @@ namespace DalnoRa.Game.Popups
         public virtual void OnReplayButtonPressed()
         {
             Close(true);
-            Transition.LoadLevel("GameScene", 1.0f, Color.black);
+            var puzzleMatchManager = PuzzleMatchManager.instance;
+            puzzleMatchManager.notLife = Variables.TotalLives == 0;
+            puzzleMatchManager.notLevel = Variables.LevelNeedPlay > puzzleMatchManager.levelAmount;
+            Transition.LoadLevel(puzzleMatchManager.notLife || puzzleMatchManager.notLevel ? "HomeScene" : "GameScene", 1.0f, Color.black);
         }
     }
 }

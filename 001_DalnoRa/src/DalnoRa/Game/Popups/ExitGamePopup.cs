@@ -12,6 +12,12 @@ namespace DalnoRa.Game.Popups
     {
         public static event Action OnExitPopupsHide;
 
+        public override void Start()
+        {
+            base.Start();
+            Stopwatch.StopS();
+        }
+
         public void OnPlayButtonPressed()
         {
             OnExitPopupsHide?.Invoke();
@@ -25,7 +31,9 @@ namespace DalnoRa.Game.Popups
 
         public void OnExitButtonPressed()
         {
-            // Analytics reads the stopwatch and counters after the lose popup has been requested.
+            // Closed first: the scene closes the popup on top of its stack. Analytics reads the
+            // stopwatch and counters after the lose popup has been requested.
+            Close();
             PopupsManager.Instance.OpenLosePopup();
             AnalyticsAll.instance.level_quit(AppManager.gameManager.LevelPlay,
                                 PopupsManager.Instance.haveEnergyBall,
@@ -39,7 +47,6 @@ namespace DalnoRa.Game.Popups
                                 PopupsManager.Instance.BackAdd,
                                 Stopwatch.timer);
             // Unlike the other buttons, this one does not raise OnExitPopupsHide.
-            Close();
         }
 
         public void OnCloseButtonPressed()

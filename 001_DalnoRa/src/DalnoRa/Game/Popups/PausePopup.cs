@@ -69,9 +69,9 @@ namespace DalnoRa.Game.Popups
         public void OnExitButtonPressed()
         {
             // The exit flow does not restart the stopwatch, so time stays stopped while the exit
-            // popup is shown.
-            parentScene.OpenPopup<ExitGamePopup>("ExitGamePopup", null, true);
+            // popup is shown. Closed first: the scene closes the popup on top of its stack.
             Close(true);
+            parentScene.OpenPopup<ExitGamePopup>("ExitGamePopup", null, true);
         }
 
         /// <summary>

@@ -56,8 +56,9 @@ namespace DalnoRa.Game.Popups
         /// <param name="text">Tut leater for show.</param>
         public void SetText(TextTutorial text)
         {
-            // Clearing means OnButtonPressed finds no next step and closes on the first press.
-            textbox.Clear();
+            // A fresh empty list (not the level's own, which SetText(list) kept) means
+            // OnButtonPressed finds no next step and closes on the first press.
+            textbox = new List<TextBox>();
             number = 0;
             setText(text);
         }

@@ -87,9 +87,22 @@ namespace DalnoRa.Game.Scenes
             // level begins, whether or not it is ever used. BeforeMoveUI runs first, so the
             // booster buttons are set before anything else touches them.
             ApplyBooster(haveEnergyBall, haveRocketHorizontal, haveRocketVertical);
+            // The choice is used up with the stock it took: a replay of the level starts without it.
+            PuzzleMatchManager.instance.EnergyBall = false;
+            PuzzleMatchManager.instance.RocketHorizontal = false;
+            PuzzleMatchManager.instance.RocketVertical = false;
 
             AnalyticsAll.instance.screen_visit("GameScene");
             AnalyticsAll.instance.level_start(LevelNeedPlay, haveEnergyBall, haveRocketHorizontal, haveRocketVertical);
+
+            // A booster opens at the level the configuration names for it, until it is active.
+            foreach (var booster in PuzzleMatchManager.instance.gameConfig.boosterOpenLevel)
+            {
+                if (booster.Value == LevelNeedPlay && !PlayerPrefsX.GetBool(booster.Key + "Activate"))
+                {
+                    OpenPopup<BoosterOpenPopup>("BoosterOpenPopup", popup => popup.SetBooster(booster.Key));
+                }
+            }
         }
 
         // If boosters are active
@@ -127,7 +140,8 @@ namespace DalnoRa.Game.Scenes
 
         private void Update()
         {
-            if (Input.GetKeyDown(KeyCode.Escape))
+            // Only while no popup is open: over an end popup the exit would lose the level again.
+            if (Input.GetKeyDown(KeyCode.Escape) && currentPopups.Count == 0)
             {
                 AppQuitWindow();
             }
@@ -163,10 +177,9 @@ namespace DalnoRa.Game.Scenes
                 popup.SetValuesAnalytics(AppManager.gameManager.LevelPlay, haveEnergyBall, haveRocketHorizontal,
                     haveRocketVertical, level.movesLevelDifficulty[level.levelDifficulty - 1], moveAdd, moves, bombAdd, LightningAdd, x2Add, BackAdd,
                     Stopwatch.timer, TypeDeath.not, level.levelDifficulty);
-                // Score is fed the moves used, not the moves left: the level's move budget for
-                // this difficulty minus the moves remaining. With a budget of 30 and 12 left, 18
-                // goes in. levelDifficulty is 1-based, so 0 would index out of range.
-                popup.SetScore(gameState.Score((level.movesLevelDifficulty[level.levelDifficulty - 1] - moves), Stopwatch.timer, level.levelDifficulty));
+                // Score is fed the moves left. levelDifficulty is 1-based, so 0 would index out of
+                // range.
+                popup.SetScore(gameState.Score(moves, Stopwatch.timer, level.levelDifficulty));
             });
         }
 
