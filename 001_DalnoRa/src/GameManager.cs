@@ -1,6 +1,7 @@
 using System;
 using DalnoRa.Core;
 using DalnoRa.Game.Common;
+using DalnoRa.Game.Popups;
 using DalnoRa.Game.Scenes;
 using UnityEngine;
 
@@ -60,6 +61,15 @@ public class GameManager : MonoBehaviour
     {
         gridController.Init(level, tilesFactory);
         UpdateMovesCount();
+
+        // A booster opens at the level the configuration names for it, until it is active.
+        foreach (var booster in PuzzleMatchManager.instance.gameConfig.boosterOpenLevel)
+        {
+            if (booster.Value == LevelPlay && !PlayerPrefsX.GetBool(booster.Key + "Activate"))
+            {
+                GameScene.Instance.OpenPopup<BoosterOpenPopup>("BoosterOpenPopup", popup => popup.SetBooster(booster.Key));
+            }
+        }
     }
 
     /// <summary>

@@ -62,9 +62,9 @@ namespace DalnoRa.Tests
             Assert.Equal(2, Count(ObstacleTypes.RocketHorizontal));
             Assert.Equal(2, Count(ObstacleTypes.RocketVertical));
 
-            // A replay loads the scene again: nothing more is taken or placed.
-            Transition.LoadLevel("GameScene", 1f, Color.black);
-            Type("wait 3");
+            // A replay from the end popup loads the level again: nothing more is taken or placed.
+            DalnoRa.Game.Scenes.GameScene.Instance.OpenLosePopup();
+            Type("tap OnReplayButtonPressed", "wait 3");
             Assert.Equal(0, Variables.EnergyBallTotal);
             Assert.Equal(1, Count(ObstacleTypes.EnergyBall));
         }

@@ -72,6 +72,10 @@ namespace DalnoRa.Game.Popups
         {
             Close(true);
             var puzzleMatchManager = PuzzleMatchManager.instance;
+            // The boosters chosen before the level were spent with it: the next start has none.
+            puzzleMatchManager.EnergyBall = false;
+            puzzleMatchManager.RocketHorizontal = false;
+            puzzleMatchManager.RocketVertical = false;
             puzzleMatchManager.notLife = Variables.TotalLives == 0;
             puzzleMatchManager.notLevel = Variables.LevelNeedPlay > puzzleMatchManager.levelAmount;
             Transition.LoadLevel(puzzleMatchManager.notLife || puzzleMatchManager.notLevel ? "HomeScene" : "GameScene", 1.0f, Color.black);

@@ -87,22 +87,9 @@ namespace DalnoRa.Game.Scenes
             // level begins, whether or not it is ever used. BeforeMoveUI runs first, so the
             // booster buttons are set before anything else touches them.
             ApplyBooster(haveEnergyBall, haveRocketHorizontal, haveRocketVertical);
-            // The choice is used up with the stock it took: a replay of the level starts without it.
-            PuzzleMatchManager.instance.EnergyBall = false;
-            PuzzleMatchManager.instance.RocketHorizontal = false;
-            PuzzleMatchManager.instance.RocketVertical = false;
 
             AnalyticsAll.instance.screen_visit("GameScene");
             AnalyticsAll.instance.level_start(LevelNeedPlay, haveEnergyBall, haveRocketHorizontal, haveRocketVertical);
-
-            // A booster opens at the level the configuration names for it, until it is active.
-            foreach (var booster in PuzzleMatchManager.instance.gameConfig.boosterOpenLevel)
-            {
-                if (booster.Value == LevelNeedPlay && !PlayerPrefsX.GetBool(booster.Key + "Activate"))
-                {
-                    OpenPopup<BoosterOpenPopup>("BoosterOpenPopup", popup => popup.SetBooster(booster.Key));
-                }
-            }
         }
 
         // If boosters are active
