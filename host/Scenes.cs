@@ -38,6 +38,7 @@ namespace DalnoRa.Host
         static void BuildSplash()
         {
             Camera();
+            Make.Child(null, "SetFps", typeof(SetFps));
             Loader loader = Make.Child(null, "Loader").AddComponent<Loader>();
             Make.Set(loader, "popupManager", PopupManagerPrefab().GetComponent<PopupManager>());
             Make.Set(loader, "gameManager", ManagerPrefab().GetComponent<PuzzleMatchManager>());
