@@ -100,8 +100,8 @@ namespace DalnoRa.Host
             GameObject canvas = Make.Child(null, "Canvas", typeof(RectTransform), typeof(Canvas), typeof(HomeScene));
             HomeScene home = canvas.GetComponent<HomeScene>();
             Make.Set(home, "canvas", canvas.GetComponent<Canvas>());
-            Make.Set(home, "soundButton", SwapButton(canvas, "SoundButton"));
-            Make.Set(home, "musicButton", SwapButton(canvas, "MusicButton"));
+            Make.Set(home, "soundButton", SwapButton(canvas, "SoundButton", home, "OnSoundButtonPressed"));
+            Make.Set(home, "musicButton", SwapButton(canvas, "MusicButton", home, "OnMusicButtonPressed"));
             Make.Set(home, "shopBallButton", Make.Child(canvas, "ShopBallButton", typeof(AnimatedButton)));
             Make.Child(canvas, "PlayButton", typeof(PlayButton));
             GameObject lives = Make.Child(canvas, "BuyLivesBar", typeof(BuyLivesBar));
@@ -136,9 +136,16 @@ namespace DalnoRa.Host
             Make.Done(canvas);
         }
 
-        static AnimatedButton SwapButton(GameObject parent, string name)
+        /// A sound or music button: its click calls the scene's toggle and swaps its own sprite.
+        static AnimatedButton SwapButton(GameObject parent, string name, HomeScene home, string method)
         {
-            return Make.Child(parent, name, typeof(Image), typeof(SpriteSwapper), typeof(AnimatedButton)).GetComponent<AnimatedButton>();
+            GameObject go = Make.Child(parent, name, typeof(Image), typeof(SpriteSwapper), typeof(AnimatedButton), typeof(ClickCall), typeof(ClickCall));
+            ClickCall[] calls = go.GetComponents<ClickCall>();
+            calls[0].target = home;
+            calls[0].method = method;
+            calls[1].target = go.GetComponent<SpriteSwapper>();
+            calls[1].method = "SwapSprite";
+            return go.GetComponent<AnimatedButton>();
         }
     }
 }
