@@ -1,4 +1,4 @@
-// The start program's touch commands: one finger on the screen, as Input and the pointer handlers of
+// The start program's touch commands: one finger on the screen, as the pointer handlers of
 // the board see it. On the game screen a touch below the board's bottom border is on the aiming
 // slider's handle: its drag begin and end go to HandleEventTranslator, as the handle's event trigger
 // sends them (`slide` moves the slider's value); any other touch is on the board's
@@ -19,8 +19,6 @@ namespace DalnoRa.Host
         {
             if (at.HasValue)
                 last = at.Value;
-            TouchPhase phase = kind == "touch" ? TouchPhase.Began : kind == "drag" ? TouchPhase.Moved : TouchPhase.Ended;
-            Input.SetTouch(last, phase);
             if (kind == "touch")
             {
                 target = Target(last);

@@ -129,7 +129,7 @@ namespace DalnoRa.Host
             Make.Set(ad.GetComponent<RewardedAdButton>(), "activate", true);
             Make.Set(ad.GetComponent<RewardedAdButton>(), "button", ad);
             ad.GetComponent<AnimatedButton>().onClick.AddListener(ad.GetComponent<RewardedAdButton>().OnButtonPressed);
-            // Nothing in the game opens the spin wheel: its button is wired to the popup here.
+            // The spin wheel's home button: the first commit has no scene callback for it, so its click opens the popup here.
             GameObject spin = Make.Child(canvas, "SpinButtonAdv", typeof(AnimatedButton), typeof(SpinButtonAdv));
             spin.GetComponent<AnimatedButton>().onClick.AddListener(() => home.OpenPopup<SpinWheelPopup>("SpinWheelPopup"));
             Make.Done(music);

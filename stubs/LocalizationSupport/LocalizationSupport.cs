@@ -1,4 +1,9 @@
 // Stand-in for the LocalizationSupport asset: strings read from an XML TextAsset under Resources.
+using System;
+using System.Collections.Generic;
+using System.Xml;
+using UnityEngine;
+
 // XML format (file Resources/<StringsXMLPath>.xml; LangManager sets the path to the language name,
 // e.g. "English", "Russian"):
 //   <strings>
@@ -6,10 +11,6 @@
 //   </strings>
 // Attribute names are UnityEngine.SystemLanguage names. GetString(key) gives the attribute of the
 // current language, else the English attribute, else the key itself. Keys are case-sensitive.
-using System;
-using System.Collections.Generic;
-using System.Xml;
-using UnityEngine;
 
 public static class LocalizationSupport
 {

@@ -4,6 +4,5 @@ namespace Assets.SimpleAndroidNotifications
     public class NotificationCallback
     {
         public int Id;
-        public string Data;
     }
 }

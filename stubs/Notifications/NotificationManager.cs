@@ -12,12 +12,10 @@ namespace Assets.SimpleAndroidNotifications
         // The notifications waiting to be shown, one line each: "notification: #id in d.hh:mm:ss "title" "message"".
         public static readonly List<string> Scheduled = new List<string>();
 
-        // Test hook: the notification whose tap opened the app; null (the default) when none did.
-        public static NotificationCallback StandInPending;
-
+        // No notification's tap opened the app.
         public static NotificationCallback GetNotificationCallback()
         {
-            return StandInPending;
+            return null;
         }
 
         // Returns the new notification's id.

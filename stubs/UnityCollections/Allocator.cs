@@ -3,8 +3,6 @@ namespace Unity.Collections
 {
     public enum Allocator
     {
-        Temp,
-        TempJob,
-        Persistent
+        TempJob
     }
 }

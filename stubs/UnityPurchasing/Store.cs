@@ -65,7 +65,7 @@ namespace UnityEngine.Purchasing
         public ConfigurationBuilder AddProduct(string id, ProductType type)
         {
             Definitions.RemoveAll(d => d.id == id);
-            Definitions.Add(new ProductDefinition(id, type));
+            Definitions.Add(new ProductDefinition(id));
             return this;
         }
     }
@@ -82,28 +82,23 @@ namespace UnityEngine.Purchasing
             var controller = new StandInStore.Controller(listener);
             foreach (ProductDefinition definition in builder.Definitions)
             {
-                controller.products.Add(new Product(definition, StandInStore.MetadataFor(definition.id)));
+                controller.products.Add(new Product(definition, StandInStore.Metadata()));
             }
             listener.OnInitialized(controller, new StandInStore.Extensions());
         }
     }
 
-    // Test hooks of the stand-in store (not Unity API). Prices: store id -> price in USD.
+    // Test hook of the stand-in store (not Unity API). Every product costs 0.99 USD.
     // PayNextPurchase: the next InitiatePurchase of a known product is paid, then it resets.
     public static class StandInStore
     {
-        public static Dictionary<string, decimal> Prices = new Dictionary<string, decimal>();
         public static bool PayNextPurchase;
 
         private static int transactionCount;
 
-        internal static ProductMetadata MetadataFor(string id)
+        internal static ProductMetadata Metadata()
         {
-            decimal price;
-            if (Prices == null || !Prices.TryGetValue(id, out price))
-            {
-                price = 0.99m;
-            }
+            const decimal price = 0.99m;
             return new ProductMetadata("$" + price.ToString("0.00", CultureInfo.InvariantCulture), price, "USD");
         }
 
@@ -127,7 +122,7 @@ namespace UnityEngine.Purchasing
                 Product product = collection.WithID(productId);
                 if (product == null)
                 {
-                    var unknown = new Product(new ProductDefinition(productId, ProductType.Consumable), MetadataFor(productId));
+                    var unknown = new Product(new ProductDefinition(productId), Metadata());
                     listener.OnPurchaseFailed(unknown, PurchaseFailureReason.ProductUnavailable);
                     return;
                 }

@@ -1,6 +1,8 @@
-// Stand-in for the AppMetrica Unity plug-in's BaseYandexAppMetrica (the members the game's YandexAppMetricaDummy overrides). Compiled into the game assembly (see DalnoRa.csproj): it names the game's YandexAppMetricaUserProfile.
+// Stand-in for the AppMetrica plug-in's BaseYandexAppMetrica (the members the game's YandexAppMetricaDummy overrides).
 using System;
 using System.Collections.Generic;
+
+// Compiled into the game assembly (see DalnoRa.csproj): it names the game's YandexAppMetricaUserProfile.
 
 public abstract class BaseYandexAppMetrica : IYandexAppMetrica
 {

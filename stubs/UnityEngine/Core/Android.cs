@@ -1,6 +1,7 @@
-// Stand-in for Unity's AndroidJavaClass/AndroidJavaObject: answers as a device without the asked-for
-// app or feature (every call gives a blank object, 0, false or null).
+// Stand-in for Unity's AndroidJavaClass/AndroidJavaObject: answers as a device without the asked-for app or feature.
 using System;
+
+// Every call gives a blank object, 0, false or null.
 
 namespace UnityEngine
 {

@@ -1,11 +1,13 @@
-// Instantiate and the editor's part of the Unity stand-in: cloning a hierarchy with its serialized fields
-// (references inside the clone remapped to the copy), and blank placeholders for unassigned references.
+// Stand-in for Unity's Instantiate and the editor's part of the headless engine stand-in: cloning and placeholders.
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+
+// Instantiate clones a hierarchy with its serialized fields (references inside the clone remapped to the
+// copy); the editor's part gives unassigned references blank placeholders.
 
 namespace UnityEngine.Headless
 {

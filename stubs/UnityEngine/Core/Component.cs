@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.Component and Behaviour (headless engine stand-in; members the game uses).
-using System;
 using UnityEngine.Headless;
 
 namespace UnityEngine
@@ -19,12 +18,6 @@ namespace UnityEngine
             get { return go.transform; }
         }
 
-        public string tag
-        {
-            get { return go.tag; }
-            set { go.tag = value; }
-        }
-
         public bool CompareTag(string value)
         {
             return go.tag == value;
@@ -33,36 +26,6 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return go.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return go.GetComponents<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            return go.GetComponentInParent<T>();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            go.SendMessage(methodName);
         }
     }
 

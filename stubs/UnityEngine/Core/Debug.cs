@@ -18,11 +18,6 @@ namespace UnityEngine
             Sink(message?.ToString() ?? "Null");
         }
 
-        public static void Log(object message, Object context)
-        {
-            Log(message);
-        }
-
         public static void LogWarning(object message)
         {
             Sink("Warning: " + message);
@@ -36,11 +31,6 @@ namespace UnityEngine
         public static void LogException(Exception exception)
         {
             Sink("Exception: " + exception);
-        }
-
-        public static void LogFormat(string format, params object[] args)
-        {
-            Log(string.Format(format, args));
         }
     }
 }

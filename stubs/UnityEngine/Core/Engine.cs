@@ -1,9 +1,10 @@
-// The headless engine loop of the Unity stand-in: object registry, messages, frames, scheduling and
-// scene loading. Not Unity API: the start program (host/) and the tests drive the game through it.
+// The headless engine loop of the Unity stand-in (not Unity API): registry, messages, frames, scheduling, scenes.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+
+// The start program (host/) and the tests drive the game through it.
 
 namespace UnityEngine.Headless
 {
@@ -14,7 +15,6 @@ namespace UnityEngine.Headless
             public float at;
             public Action action;
             public Object owner;
-            public string name;
         }
 
         class State
@@ -91,7 +91,7 @@ namespace UnityEngine.Headless
         }
 
         /// Runs a builder with messages held back, then sends Awake/OnEnable to all it made, as a scene load does.
-        public static void Build(Action builder)
+        internal static void Build(Action builder)
         {
             List<Component> outer = pendingAwake;
             pendingAwake = new List<Component>();
@@ -379,19 +379,9 @@ namespace UnityEngine.Headless
 
         // ---- scheduling ----
 
-        internal static void Schedule(float delay, Action action, Object owner = null, string name = null)
+        internal static void Schedule(float delay, Action action, Object owner = null)
         {
-            scheduled.Add(new Scheduled { at = Time.time + delay, action = action, owner = owner, name = name });
-        }
-
-        internal static void CancelScheduled(Object owner, string name)
-        {
-            scheduled.RemoveAll(s => s.owner == (object)owner && (name == null || s.name == name));
-        }
-
-        internal static bool IsScheduled(Object owner, string name)
-        {
-            return scheduled.Any(s => s.owner == (object)owner && s.name == name);
+            scheduled.Add(new Scheduled { at = Time.time + delay, action = action, owner = owner });
         }
 
         // ---- frames ----
@@ -459,13 +449,6 @@ namespace UnityEngine.Headless
             int frames = Mathf.Max(1, Mathf.RoundToInt(seconds / FrameTime));
             for (int i = 0; i < frames && !Application.quitRequested; i++)
                 Step();
-        }
-
-        /// Tells every live behaviour OnApplicationPause(paused), as the player does.
-        public static void Pause(bool paused)
-        {
-            foreach (MonoBehaviour b in Running().ToList())
-                Send(b, "OnApplicationPause", paused);
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for Unity's UnityEngine.MonoBehaviour, Coroutine and yield instructions (headless engine stand-in).
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
@@ -29,54 +28,9 @@ namespace UnityEngine
                 routine.finished = true;
         }
 
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this && co.Root == routine)
-                    co.finished = true;
-        }
-
-        public void StopCoroutine(string methodName)
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this && co.Root != null && co.Root.GetType().Name.Contains("<" + methodName + ">"))
-                    co.finished = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in Engine.coroutines)
-                if (co.owner == this)
-                    co.finished = true;
-        }
-
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(time, () => Engine.Send(this, methodName), this, methodName);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Engine.Schedule(time, () =>
-            {
-                Engine.Send(this, methodName);
-                InvokeRepeating(methodName, repeatRate, repeatRate);
-            }, this, methodName);
-        }
-
-        public void CancelInvoke()
-        {
-            Engine.CancelScheduled(this, null);
-        }
-
-        public void CancelInvoke(string methodName)
-        {
-            Engine.CancelScheduled(this, methodName);
-        }
-
-        public bool IsInvoking(string methodName)
-        {
-            return Engine.IsScheduled(this, methodName);
+            Engine.Schedule(time, () => Engine.Send(this, methodName), this);
         }
 
         public static void print(object message)
@@ -95,12 +49,10 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool finished;
         internal object waitingFor;
-        internal IEnumerator Root;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {
             this.owner = owner;
-            Root = routine;
             stack.Push(routine);
         }
 
@@ -114,10 +66,6 @@ namespace UnityEngine
                     return endOfFrame;
                 case WaitForSeconds w:
                     return !endOfFrame && Time.time >= w.until;
-                case WaitForSecondsRealtime r:
-                    return !endOfFrame && Time.realtimeSinceStartup >= r.until;
-                case CustomYieldInstruction c:
-                    return !endOfFrame && !c.keepWaiting;
                 case Coroutine other:
                     return !endOfFrame && other.finished;
                 default:
@@ -157,10 +105,6 @@ namespace UnityEngine
                 }
                 if (y is WaitForSeconds w)
                     w.until = Time.time + w.seconds;
-                if (y is WaitForSecondsRealtime r)
-                    r.until = Time.realtimeSinceStartup + r.seconds;
-                if (y is CustomYieldInstruction c && !c.keepWaiting)
-                    continue;
                 if (y is Coroutine other && other.finished)
                     continue;
                 waitingFor = y;
@@ -180,71 +124,7 @@ namespace UnityEngine
         }
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        internal float until;
-
-        public WaitForSecondsRealtime(float time)
-        {
-            seconds = time;
-        }
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction
     {
-    }
-
-    public sealed class WaitForFixedUpdate : YieldInstruction
-    {
-    }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-
-        public object Current
-        {
-            get { return null; }
-        }
-
-        public bool MoveNext()
-        {
-            return keepWaiting;
-        }
-
-        public void Reset()
-        {
-        }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitUntil(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return !predicate(); }
-        }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-
-        public WaitWhile(Func<bool> predicate)
-        {
-            this.predicate = predicate;
-        }
-
-        public override bool keepWaiting
-        {
-            get { return predicate(); }
-        }
     }
 }

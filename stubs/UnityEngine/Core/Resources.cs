@@ -1,5 +1,4 @@
-// Stand-in for Unity's UnityEngine.Resources, TextAsset, ScriptableObject and the art asset types:
-// data comes from the game's Resources folder copied beside the program; art is a blank placeholder.
+// Stand-in for Unity's UnityEngine.Resources, TextAsset, ScriptableObject and the art asset types.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -7,6 +6,8 @@ using System.Linq;
 using System.Reflection;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+
+// Data comes from the game's Resources folder copied beside the program; art is a blank placeholder.
 
 namespace UnityEngine
 {
@@ -22,7 +23,7 @@ namespace UnityEngine
             return (T)CreateInstance(typeof(T));
         }
 
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
             MethodInfo awake = Headless.Engine.FindAny(type, "Awake");
@@ -70,7 +71,7 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        public static Object Load(string path, Type type)
+        internal static Object Load(string path, Type type)
         {
             string key = type.FullName + ":" + path;
             if (loaded.TryGetValue(key, out Object cached))
@@ -119,7 +120,7 @@ namespace UnityEngine
         }
 
         /// Fills the serialized fields of target from a JSON object, field by field.
-        public static void Populate(object target, JObject json)
+        internal static void Populate(object target, JObject json)
         {
             var serializer = JsonSerializer.Create(new JsonSerializerSettings { Converters = { new Newtonsoft.Json.Converters.StringEnumConverter() } });
             foreach (FieldInfo f in Headless.Engine.SerializedFields(target.GetType()))

@@ -14,8 +14,6 @@ namespace UnityEngine
         [SerializeField]
         bool m_Mute;
 
-        bool playing;
-
         public AudioClip clip
         {
             get { return m_Clip; }
@@ -36,19 +34,12 @@ namespace UnityEngine
 
         public int timeSamples { get; set; }
 
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
-            playing = m_Clip != null;
         }
 
         public void Stop()
         {
-            playing = false;
         }
     }
 }

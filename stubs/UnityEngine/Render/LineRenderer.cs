@@ -20,13 +20,7 @@ namespace UnityEngine
         [SerializeField]
         Color m_EndColor = Color.white;
 
-        public int positionCount
-        {
-            get { return m_Positions.Length; }
-            set { Array.Resize(ref m_Positions, Math.Max(0, value)); }
-        }
-
-        // Sets the first positionCount points; the line keeps its count.
+        // Sets the first points, as many as the line has; the line keeps its count.
         public void SetPositions(Vector3[] positions)
         {
             Array.Copy(positions, m_Positions, Math.Min(positions.Length, m_Positions.Length));

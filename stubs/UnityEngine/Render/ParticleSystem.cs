@@ -5,21 +5,12 @@ namespace UnityEngine
 {
     public sealed class ParticleSystem : Component
     {
-        bool playing;
-
-        public bool isPlaying
-        {
-            get { return playing; }
-        }
-
         public void Play()
         {
-            playing = true;
         }
 
         public void Stop()
         {
-            playing = false;
         }
     }
 }

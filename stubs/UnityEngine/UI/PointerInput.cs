@@ -1,7 +1,8 @@
-// Host-facing pointer input for the headless engine stand-in (not Unity API): does the event system's part of a
-// tap, press, drag and release on a given object, sending the UnityEngine.EventSystems handlers as Unity would.
+// Host-facing pointer input for the headless engine stand-in (not Unity API): the event system's part of a pointer.
 using System;
 using UnityEngine.EventSystems;
+
+// Does a tap, press, drag and release on a given object, sending the UnityEngine.EventSystems handlers as Unity would.
 
 namespace UnityEngine.Headless
 {

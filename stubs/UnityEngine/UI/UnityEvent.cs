@@ -52,11 +52,6 @@ namespace UnityEngine.Events
             listeners.RemoveAll(l => l.Equals(call));
         }
 
-        public void RemoveAllListeners()
-        {
-            listeners.Clear();
-        }
-
         public void Invoke(T0 arg0)
         {
             foreach (UnityAction<T0> call in listeners.ToArray())

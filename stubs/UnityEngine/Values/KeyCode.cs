@@ -3,9 +3,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        Return = 13,
         Escape = 27,
-        Space = 32,
-        Mouse0 = 323
+        Space = 32
     }
 }

@@ -1,14 +1,9 @@
-// Stand-in for Unity's UnityEngine.Random (headless engine stand-in; members the game uses; seed 0 unless InitState is called).
+// Stand-in for Unity's UnityEngine.Random (headless engine stand-in; members the game uses; seed 0).
 namespace UnityEngine
 {
     public static class Random
     {
-        private static System.Random generator = new System.Random(0);
-
-        public static void InitState(int seed)
-        {
-            generator = new System.Random(seed);
-        }
+        private static readonly System.Random generator = new System.Random(0);
 
         // max is excluded; when max equals min, min is returned.
         public static int Range(int min, int max)

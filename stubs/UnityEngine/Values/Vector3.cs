@@ -42,16 +42,6 @@ namespace UnityEngine
         [JsonIgnore]
         public float magnitude { get { return MathF.Sqrt(x * x + y * y + z * z); } }
 
-        [JsonIgnore]
-        public Vector3 normalized
-        {
-            get
-            {
-                float length = magnitude;
-                return length > Epsilon ? new Vector3(x / length, y / length, z / length) : zero;
-            }
-        }
-
         public static Vector3 Scale(Vector3 a, Vector3 b)
         {
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
