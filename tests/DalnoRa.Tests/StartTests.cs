@@ -19,6 +19,7 @@ namespace DalnoRa.Tests
             Assert.Equal("HomeScene", Engine.ActiveScene);
             Assert.Equal(Variables.FirstCoins, Variables.TotalCoins);
             Assert.Equal(Variables.MaxLives, Variables.TotalLives);
+            Assert.Equal(new[] { true, false }, Variables.BallActivationArray.Take(2));
             Assert.NotEqual("", Variables.EntryTime);
             Assert.Equal(1, Variables.NotificationsEnabled);
             Assert.Contains(NotificationManager.Scheduled, n => n.Contains("notification"));
