@@ -10,17 +10,8 @@ using Xunit;
 
 namespace DalnoRa.Tests
 {
-    public class BoardTests : GameTest, IDisposable
+    public class BoardTests : GameTest
     {
-        /// The scene is torn down as a scene change does (OnDisable), so the next test's board gets
-        /// no calls from this one's spawner, grid and screen through their static events.
-        void IDisposable.Dispose()
-        {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.transform.parent == null).ToList())
-                UnityEngine.Object.DestroyImmediate(go);
-            Dispose();
-        }
-
         /// Level 1 open, after the first run's daily reward popup is closed.
         void StartLevel()
         {

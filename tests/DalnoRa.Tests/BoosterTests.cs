@@ -13,16 +13,8 @@ using Xunit;
 
 namespace DalnoRa.Tests
 {
-    public class BoosterTests : GameTest, IDisposable
+    public class BoosterTests : GameTest
     {
-        /// The scene is torn down as a scene change does, so no static event reaches the next test.
-        void IDisposable.Dispose()
-        {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.transform.parent == null).ToList())
-                UnityEngine.Object.DestroyImmediate(go);
-            Dispose();
-        }
-
         /// The start popup of a level, after the first run's daily reward popup is closed.
         void OpenStart(int level, Action before = null)
         {

@@ -13,16 +13,8 @@ using Xunit;
 
 namespace DalnoRa.Tests
 {
-    public class EndGameTests : GameTest, IDisposable
+    public class EndGameTests : GameTest
     {
-        /// The scene is torn down as a scene change does, so no static event reaches the next test.
-        void IDisposable.Dispose()
-        {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.transform.parent == null).ToList())
-                UnityEngine.Object.DestroyImmediate(go);
-            Dispose();
-        }
-
         void StartLevel(int level, int coins = 300)
         {
             StartGame();

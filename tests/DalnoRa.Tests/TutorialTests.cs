@@ -12,17 +12,8 @@ using Xunit;
 
 namespace DalnoRa.Tests
 {
-    public class TutorialTests : GameTest, IDisposable
+    public class TutorialTests : GameTest
     {
-        /// The scene is torn down as a scene change does, so no later test gets calls from this
-        /// one's board through the static events.
-        void IDisposable.Dispose()
-        {
-            foreach (GameObject go in Engine.LiveObjects().Where(g => g.transform.parent == null).ToList())
-                UnityEngine.Object.DestroyImmediate(go);
-            Dispose();
-        }
-
         /// This level open, after the first run's daily reward popup is closed.
         void StartLevel(int level)
         {
