@@ -28,7 +28,7 @@ namespace DalnoRa.Host
                 Alert("InternetErroePopup", "cap_header_internet_error_popup", "text_internet_error_popup"),
                 Popup("LoadingPopup", typeof(LoadingPopup)),
                 Popup("GiftPopup", typeof(GiftPopup)),
-                Popup("ExitExitGamePopup", typeof(ExitExitGamePopup)),
+                Texts(Popup("ExitExitGamePopup", typeof(ExitExitGamePopup)), "text_exit_exit_game_popup"),
                 Popup("BuyLivesPopup", typeof(BuyLivesPopup)),
                 Popup("AllLevelsPassedPopup", typeof(AllLevelsPassedPopup)),
                 StartGame(),

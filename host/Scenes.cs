@@ -67,6 +67,12 @@ namespace DalnoRa.Host
                 typeof(SoundManager), typeof(RemoteTuningVariables), typeof(FbLike), typeof(IapManager), typeof(AboutPurchased));
             PuzzleMatchManager manager = go.GetComponent<PuzzleMatchManager>();
             manager.IapManager = go.GetComponent<IapManager>();
+            manager.livesSystem = go.GetComponent<LivesSystem>();
+            manager.coinsSystem = go.GetComponent<CoinsSystem>();
+            manager.saleSystem = go.GetComponent<SaleSystem>();
+            manager.safeSystem = go.GetComponent<SafeSystem>();
+            manager.conditionsURL = "https://example.com/conditions";
+            manager.policyURL = "https://example.com/policy";
             manager.levelAmount = Make.CountFiles("Levels");
             manager.ballAmount = Make.CountFiles("Ball");
             SoundManager sound = go.GetComponent<SoundManager>();
@@ -129,9 +135,8 @@ namespace DalnoRa.Host
             Make.Set(ad.GetComponent<RewardedAdButton>(), "activate", true);
             Make.Set(ad.GetComponent<RewardedAdButton>(), "button", ad);
             ad.GetComponent<AnimatedButton>().onClick.AddListener(ad.GetComponent<RewardedAdButton>().OnButtonPressed);
-            // The spin wheel's home button: the first commit has no scene callback for it, so its click opens the popup here.
             GameObject spin = Make.Child(canvas, "SpinButtonAdv", typeof(AnimatedButton), typeof(SpinButtonAdv));
-            spin.GetComponent<AnimatedButton>().onClick.AddListener(() => home.OpenPopup<SpinWheelPopup>("SpinWheelPopup"));
+            spin.GetComponent<AnimatedButton>().onClick.AddListener(home.OnSpinButtonPressed);
             Make.Done(music);
             Make.Done(canvas);
         }

@@ -137,6 +137,21 @@ namespace DalnoRa.Tests
         }
 
         [Fact]
+        public void APendingLifeUnderASecondAwayComesOnceThenTheNext()
+        {
+            Restart(() =>
+            {
+                Variables.TotalLives = Variables.MaxLives - 2;
+                Variables.TimeToNextLife = 2;
+                Variables.NextLifeTime = DateTime.Now.AddSeconds(0.5).ToBinary().ToString();
+            });
+            Type("wait 1.5");
+            Assert.Equal(Variables.MaxLives - 1, Variables.TotalLives);
+            Type("wait 5");
+            Assert.Equal(Variables.MaxLives, Variables.TotalLives);
+        }
+
+        [Fact]
         public void BallShopAfterTheVipGiftBuysSelectsAndUnlocks()
         {
             Restart(() => Variables.VipTestStatusSee = true);
@@ -199,6 +214,7 @@ namespace DalnoRa.Tests
             Assert.Equal("SafePopup", Top());
             Assert.StartsWith("29:", Text("time"));
             Assert.StartsWith("29:", Text("coins"));
+            Assert.Equal("$0.99", Text("cost"));
             Type("tap OnButtonPressed");
             Assert.True(Logged("purchase failed: com.example.tilesballs.safe (PaymentDeclined)"));
             Type("tap Close");
@@ -247,7 +263,7 @@ namespace DalnoRa.Tests
         public void SpinWheelPaysAdAndX3SpinsOrSaysNoVideo()
         {
             Restart(() => Variables.TotalSpinX3 = 1);
-            Type("tap SpinButtonAdv", "tap OnClickX3Spin", "wait 5");
+            Type("tap OnSpinButtonPressed", "tap OnClickX3Spin", "wait 5");
             Assert.Contains(Variables.TotalCoins - Variables.FirstCoins, prizes.Select(p => p * 3));
             int coins = Variables.TotalCoins;
             Type("tap OnClickAdSpin");

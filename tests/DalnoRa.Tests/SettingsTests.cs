@@ -109,8 +109,6 @@ namespace DalnoRa.Tests
         public void InfoPopupOpensOverTheSettingsWithItsLinks()
         {
             Home();
-            PuzzleMatchManager.instance.conditionsURL = "https://example.com/conditions";
-            PuzzleMatchManager.instance.policyURL = "https://example.com/policy";
             Type("tap OnSettingsButtonPressed", "tap OnInfoButtonPressed", "tap OnConditionsButtonPressed", "tap OnPolicyButtonPressed");
             Assert.Equal("SettingsPopup > InfoPopup", Popups());
             Assert.True(Logged("open url: https://example.com/conditions"));

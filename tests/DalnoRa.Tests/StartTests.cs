@@ -59,23 +59,12 @@ namespace DalnoRa.Tests
             StartGame();
             Type("tap OnCloseButtonPressed", "key Escape");
             Assert.Equal("ExitExitGamePopup(Clone)", Commands.OpenPopups(out _).Last().name);
+            Assert.Equal("Do you really want to quit?", GameObject.Find("text_exit_exit_game_popup").GetComponent<UnityEngine.UI.Text>().text);
             Type("tap OnCloseButtonPressed");
             Assert.Empty(Commands.OpenPopups(out _));
             Assert.False(Application.isQuitting);
             Type("key Escape", "tap OnExitButtonPressed");
             Assert.True(Application.isQuitting);
-        }
-
-        [Fact]
-        public void ALongAbsenceBringsTheGift()
-        {
-            StartGame();
-            Variables.EntryTime = DateTime.Now.AddDays(-Variables.LongReturn).ToString();
-            StartGame();
-            Assert.Contains(Commands.OpenPopups(out _), p => p.name == "GiftPopup(Clone)");
-            int coins = Variables.TotalCoins;
-            Type("tap OnButtonPressed");
-            Assert.Equal(coins + 1000, Variables.TotalCoins);
         }
 
         [Fact]

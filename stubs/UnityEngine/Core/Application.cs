@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        LinuxPlayer = 13,
         Android = 11,
         IPhonePlayer = 8
     }
@@ -45,9 +44,10 @@ namespace UnityEngine
             get { return Environment.GetEnvironmentVariable("DALNORA_DEBUG") == "1"; }
         }
 
+        // The game is a phone game: the host plays the Android player.
         public static RuntimePlatform platform
         {
-            get { return RuntimePlatform.LinuxPlayer; }
+            get { return RuntimePlatform.Android; }
         }
 
         public static int targetFrameRate { get; set; }

@@ -1,9 +1,14 @@
-// Stand-in for Unity's UnityEngine.Random (headless engine stand-in; members the game uses; seed 0).
+// Stand-in for Unity's UnityEngine.Random (headless engine stand-in; members the game uses; seeded from the clock).
 namespace UnityEngine
 {
     public static class Random
     {
-        private static readonly System.Random generator = new System.Random(0);
+        private static System.Random generator = new System.Random();
+
+        public static void InitState(int seed)
+        {
+            generator = new System.Random(seed);
+        }
 
         // max is excluded; when max equals min, min is returned.
         public static int Range(int min, int max)

@@ -152,7 +152,7 @@ namespace DalnoRa.Common
                 context = TransactionContext.spinWheel;
                 itemType = ItemType.spinWheel;
             }
-            else
+            else if (id == config.subscriptionItem[0].storeId)
             {
                 // The VIP subscription: infinite lives, and the ball shop opens.
                 Variables.VipBuyStatus = true;
@@ -160,6 +160,18 @@ namespace DalnoRa.Common
                 type = TypePurchased.subscription;
                 context = TransactionContext.vip;
                 itemType = ItemType.vip;
+            }
+            else
+            {
+                Debug.Log("unknown product: " + id);
+                return PurchaseProcessingResult.Complete;
+            }
+
+            if (type == TypePurchased.sale)
+            {
+                // A paid sale ends the offer.
+                Variables.SaleActivate = false;
+                manager.saleSystem.TimerSaleStop();
             }
 
             var price = product.metadata.localizedPrice;

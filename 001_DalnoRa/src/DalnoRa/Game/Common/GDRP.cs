@@ -5,7 +5,7 @@ namespace DalnoRa.Game.Common
 {
     /// <summary>
     /// Asks the player once for consent to the data use (GDPR). Until it is accepted the window
-    /// stays over the game and no screen visit is reported.
+    /// stays over the game and the home screen's visit is not reported.
     /// </summary>
     public class GDRP : MonoBehaviour
     {

@@ -165,7 +165,7 @@ namespace DalnoRa.Game.Common
                 // On reaching zero, a VIP test or sale ends with no life added; only the ordinary
                 // timer grants a life, and AddLife starts the next interval when lives are still
                 // below max.
-                if ((int)timeSpan.TotalSeconds == 0)
+                if ((int)timeSpan.TotalSeconds <= 0)
                 {
                     if (statusVipTest)
                     {

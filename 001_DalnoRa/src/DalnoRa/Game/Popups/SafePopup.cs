@@ -91,6 +91,7 @@ namespace DalnoRa.Game.Popups
             Coins(coins, coinsPanel, amountCoins2, amountCoins3);
             Text(coins, IdDateTime);
             Button(coins, IdDateTime);
+            Cost();
             Progress(coins);
             ZoomIconCoins(iconCoins2, iconCoins3 ,coins, amountCoins2, amountCoins3);
             valueCoinsProgressText(amountCoins2, amountCoins3);

@@ -205,6 +205,11 @@ namespace DalnoRa.Game.Scenes
 			OpenPopup<FbLikePopup>("FbLikePopup", null);
 		}
 
+		public void OnSpinButtonPressed()
+		{
+			OpenPopup<SpinWheelPopup>("SpinWheelPopup", null);
+		}
+
 		public void UpdateButtons()
 		{
 			soundButton.transform.GetComponent<SpriteSwapper>().SetEnabled(SoundManager.instance.SoundEnabled == 1);

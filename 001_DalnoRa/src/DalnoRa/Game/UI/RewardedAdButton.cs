@@ -34,7 +34,7 @@ namespace DalnoRa.Game.UI {
         private void Start()
         {
 
-            // Callbacks are registered only when activate is set.
+            // At start, callbacks are registered only when activate is set.
             if(activate){
                 Appodeal.setRewardedVideoCallbacks(this);
                 check();
