@@ -14,7 +14,7 @@ public class Ball : PoolableObject
     [SerializeField] private float despawnTime = 0.3f;
 
     /// <summary>
-    /// Set once the ball has landed: PhysicsBalls no longer moves it.
+    /// Set once the ball has landed or is called home: PhysicsBalls no longer moves it.
     /// </summary>
     public bool isYminToDestroy;
 
@@ -39,15 +39,27 @@ public class Ball : PoolableObject
     /// </summary>
     public void ReturnToHome(Vector2 position, float time)
     {
+        LeavePlay();
         moveTween = BallTransform.DOMove(position, time).OnComplete(() => OnNeedDespawn?.Invoke(this));
     }
 
     public void Despawn(BallsObjectPool pool, Vector2 position)
     {
+        LeavePlay();
         if (moveTween != null)
         {
             moveTween.Kill();
         }
         moveTween = BallTransform.DOMove(position, despawnTime).OnComplete(() => pool.ReturnObject(this));
+    }
+
+    /// <summary>
+    /// Out of play until the pool takes it back: it stays where PhysicsBalls left it, and its
+    /// sweep, with no direction, meets nothing.
+    /// </summary>
+    private void LeavePlay()
+    {
+        isYminToDestroy = true;
+        GetComponent<BallData>().data.Direction = Vector3.zero;
     }
 }

@@ -962,7 +962,10 @@ public class GridController : MonoBehaviour
             }
         }
 
-        // If no tile qualifies, allTiles is zero and this division throws.
+        if (allTiles == 0)
+        {
+            return;
+        }
         int avarageDestroyPoints = removePoints / allTiles;
 
 

@@ -66,6 +66,19 @@ namespace DalnoRa.Tests
         }
 
         [Fact]
+        public void LandedBallsHitNothingWhileTheGridMovesDown()
+        {
+            StartGame();
+            DalnoRa.Core.Variables.LevelNeedPlay = 5;
+            DalnoRa.Core.Variables.TotalCoins = 10000;
+            Type("tap OnCloseButtonPressed", "tap OnPlayBoosterButtonPressed", "tap OnPlayButtonPressed", "wait 2",
+                "touch 562.5 1500", "up", "wait 4", "tap OnBuyButtonPressed", "wait 1", "touch 562.5 1500", "up", "wait 4");
+            // Two volleys of three balls took the middle tile to 44; it then slid into the bottom
+            // row, just above where the balls landed.
+            Assert.Equal(44, Cells[6, 2].Tile.DefValue);
+        }
+
+        [Fact]
         public void RecallBringsTheBallsHomeAtOnceAndEndsTheRound()
         {
             StartLevel();

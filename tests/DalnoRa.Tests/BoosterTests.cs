@@ -101,6 +101,20 @@ namespace DalnoRa.Tests
         }
 
         [Fact]
+        public void LightningOnABoardWithNoPlainTileTakesNothing()
+        {
+            StartLevel(6, () => { Variables.LightningActivate = true; Variables.LightningTotal = 1; });
+            foreach (GridCell cell in Cells)
+                if (cell.Tile != null && cell.Tile.IsKillable && !cell.Tile.IsBooster)
+                    cell.Tile.ApplyDamage(cell.Tile.DefValue);
+            Engine.Step();
+            int[] before = Cells.Cast<GridCell>().Where(c => c.Tile != null).Select(c => c.Tile.DefValue).ToArray();
+            Assert.NotEmpty(before);
+            Type("tap Lightning");
+            Assert.Equal(before, Cells.Cast<GridCell>().Where(c => c.Tile != null).Select(c => c.Tile.DefValue).ToArray());
+        }
+
+        [Fact]
         public void X2DoublesTheVolley()
         {
             StartLevel(1, () => { Variables.x2Activate = true; Variables.x2Total = 1; });

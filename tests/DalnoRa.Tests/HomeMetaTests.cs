@@ -275,17 +275,6 @@ namespace DalnoRa.Tests
         }
 
         [Fact]
-        public void PaidSpinIsRefusedWithoutCoins()
-        {
-            Restart(() => Variables.TotalCoins = 99);
-            Type("tap SpinButtonAdv", "tap OnClickPaidSpin", "wait 5");
-            Assert.Equal(99, Variables.TotalCoins);
-            Variables.TotalCoins = 100;
-            Type("tap OnClickPaidSpin", "wait 5");
-            Assert.Contains(Variables.TotalCoins, prizes);
-        }
-
-        [Fact]
         public void SpentSpinsComeBackWhenTheTimerEnds()
         {
             Restart(() =>

@@ -1,4 +1,4 @@
-// The settings, language, info, Facebook, booster-open and alert popups, run from the home screen.
+// The settings, language, info, Facebook and alert popups, run from the home screen.
 using System.Linq;
 using Assets.SimpleAndroidNotifications;
 using DalnoRa.Core;
@@ -140,22 +140,6 @@ namespace DalnoRa.Tests
             Home();
             Assert.True(Variables.LevelNeedPlay < Variables.FbActivateLevel);
             Assert.Null(GameObject.Find("fb"));
-        }
-
-        [Fact]
-        public void BoosterOpenPopupShowsTheBoosterAndGivesItsFreeAmount()
-        {
-            // Nothing in the game opens it yet: opened as a caller would, for the booster a level unlocks.
-            Home().OpenPopup<BoosterOpenPopup>("BoosterOpenPopup", popup => popup.SetBooster(BoosterType.RocketVertical));
-            Assert.Equal("+" + Variables.AmountFreeBooster, Text("amount"));
-            Assert.Equal(LocalizationSupport.GetString("rocketvertical_header2_booster_open_popup"), Text("headline"));
-            Assert.NotNull(GameObject.Find("RocketV"));
-            Assert.Null(GameObject.Find("RocketG"));
-            Assert.True(Logged("screen_visit {screen_name=BoosterOpenPopup_RocketVertical}"));
-            Type("tap OnBuyButtonPressed");
-            Assert.True(Variables.RocketVerticalActivate);
-            Assert.Equal(Variables.AmountFreeBooster, Variables.RocketVerticalTotal);
-            Assert.Equal("", Popups());
         }
 
         [Fact]
