@@ -185,6 +185,8 @@ namespace DalnoRa.Tests
         [Fact]
         public void LasersBonusItemsAndUnkillableTiles()
         {
+            // The diamond turns the balls by a random draw: a known one.
+            UnityEngine.Random.InitState(0);
             StartLevel(7);
             BaseObstacleTile unkillable = Cells[2, 0].Tile, spinning = Cells[2, 6].Tile;
             Type("touch 562.5 1500", "up", "wait 5");
