@@ -15,6 +15,8 @@ public class BaseGUIControl : MonoBehaviour
 
     [SerializeField] private CanvasGroup canvasGroup;
 
+    private Tween fade;
+
     #endregion Inspector Variables
 
     #region Public methods
@@ -40,6 +42,8 @@ public class BaseGUIControl : MonoBehaviour
 
     public virtual void FadeOut(bool isImmediately = false, Action callback = null)
     {
+        // A fade still running from an earlier call is stopped, so it cannot finish over this one.
+        fade.Kill();
         if (isImmediately)
         {
             canvasGroup.blocksRaycasts = true;
@@ -50,7 +54,7 @@ public class BaseGUIControl : MonoBehaviour
         {
             // Raycasts are blocked only once the 0.5 s fade completes, so input passes through
             // while it fades up.
-            canvasGroup
+            fade = canvasGroup
                 .DOFade(1, 0.5f)
                 .OnComplete(() =>
                 {
@@ -64,6 +68,7 @@ public class BaseGUIControl : MonoBehaviour
     {
         // Input is cut before the fade starts, so a fading-out screen cannot be clicked.
         canvasGroup.blocksRaycasts = false;
+        fade.Kill();
 
         if (isImmediately)
         {
@@ -72,7 +77,7 @@ public class BaseGUIControl : MonoBehaviour
         }
         else
         {
-            canvasGroup
+            fade = canvasGroup
                 .DOFade(0, 0.5f)
                 .OnComplete(() => { callback?.Invoke(); });
         }

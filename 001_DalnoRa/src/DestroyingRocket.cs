@@ -143,7 +143,7 @@ public class DestroyingRocket : MonoBehaviour
             // moves every second call. Resetting to 0 drops any leftover time.
             accTime += Time.deltaTime;
 
-            if (accTime >= 0.04)
+            if (accTime >= 0.04f)
             {
                 // step counts cells travelled, so the first event hits the cell next to the start
                 // and the start cell is never hit.

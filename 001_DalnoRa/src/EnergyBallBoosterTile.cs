@@ -90,6 +90,7 @@ public class EnergyBallBoosterTile : BaseObstacleTile
         {
             underTile.size *= scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
 
         sizeStart = new Vector2(underTileScaleMin, underTileScaleMin);
@@ -102,8 +103,9 @@ public class EnergyBallBoosterTile : BaseObstacleTile
     {
         if (underTile != null)
         {
-            // Grows to the peak, then shrinks to the minimum in 0.1 s each. currentSize is zero
-            // before the first pulse.
+            // Grows to the peak, then shrinks to the minimum in 0.1 s each. The first pulse starts
+            // from the base size.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
 
             sequence.Append(DOTween

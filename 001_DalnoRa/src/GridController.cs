@@ -50,6 +50,8 @@ public class GridController : MonoBehaviour
 
     private GridCell[,] gridCells;
 
+    private float cameraSize;
+
     private Vector2 startGridPosition;
 
     private float width;
@@ -139,6 +141,10 @@ public class GridController : MonoBehaviour
 
     void DestoroyPrevious()
     {
+        foreach (GameBorder border in gameObject.GetComponentsInChildren<GameBorder>())
+        {
+            Destroy(border.gameObject);
+        }
         if (gridCells != null && gridCells.Length > 0)
         {
             foreach (GridCell cell in gridCells)
@@ -157,7 +163,12 @@ public class GridController : MonoBehaviour
             Destroy(moveBackLineController.gameObject);
         }
 
-        Camera.main.orthographicSize *= ((float)Screen.height / (float)Screen.width) / 2.1653333f;
+        // Scaled from the camera's size before the first grid, so a second Init does not compound it.
+        if (cameraSize == 0)
+        {
+            cameraSize = Camera.main.orthographicSize;
+        }
+        Camera.main.orthographicSize = cameraSize * ((float)Screen.height / (float)Screen.width) / 2.1653333f;
 
 
         moveBackLineController = Instantiate(moveBackLineControllerPrefab, transform);

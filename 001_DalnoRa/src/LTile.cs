@@ -21,6 +21,7 @@ public class LTile : BaseObstacleTile
         {
             underTile.size = underTile.size * scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
         sizeStart = new Vector2(underTileScaleMin, underTileScaleMin);
         // The pulse peak grows the under-tile by a fixed (underTileScaleMax - 1) world units per
@@ -34,7 +35,8 @@ public class LTile : BaseObstacleTile
         if (underTile != null)
         {
             // The sequence goes out to the peak, then back to underTileScaleMin of the base, 0.1 s
-            // each; currentSize starts at zero the first time.
+            // each; currentSize starts at the base size the first time.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
             sequence.Append(DOTween.To(() => currentSize, x => currentSize = x, sizeBase * sizeEnd, 0.1f).SetEase(Ease.OutCubic));
             sequence.Append(DOTween.To(() => currentSize, x => currentSize = x, sizeBase * sizeStart, 0.1f).SetEase(Ease.OutCubic));

@@ -257,10 +257,11 @@ public class LaserBoosterTile : BaseBoosterTile
     private void InitCollider()
     {
         // Both keeps the original collider and adds a second trigger shaped like the vertical one,
-        // 0.45 wide and 1 tall.
+        // 0.45 wide and 1 tall, once per tile.
         if (boosterDirection == BoosterDirections.Both)
         {
-            additionalCollider = gameObject.AddComponent<BoxCollider>();
+            if (additionalCollider == null)
+                additionalCollider = gameObject.AddComponent<BoxCollider>();
             additionalCollider.size = new Vector3(0.45f, 1f, 0.2f);
             additionalCollider.isTrigger = true;
         }

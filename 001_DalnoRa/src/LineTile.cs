@@ -33,6 +33,7 @@ public class LineTile : BaseObstacleTile
         {
             underTile.size = underTile.size * scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
         sizeStart = new Vector2(underTileScaleMin,underTileScaleMin);
         // The peak adds (underTileScaleMax - 1) units per axis, e.g. max 1.3 on a base of 3 gives
@@ -46,6 +47,7 @@ public class LineTile : BaseObstacleTile
         {
             // Two 0.1 s OutCubic steps: swell to the peak, then settle at underTileScaleMin of the
             // base.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
             sequence.Append(DOTween.To(() => currentSize, x => currentSize = x, sizeBase * sizeEnd, 0.1f).SetEase(Ease.OutCubic));
             sequence.Append(DOTween.To(() => currentSize, x => currentSize = x, sizeBase * sizeStart, 0.1f).SetEase(Ease.OutCubic));

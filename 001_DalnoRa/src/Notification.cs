@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DalnoRa.Core;
 using UnityEngine;
 
@@ -18,7 +19,7 @@ namespace Assets.SimpleAndroidNotifications
             var days = new string[7];
             for (int i = 0; i < 7; i++)
             {
-                days[i] = DateTime.Today.AddDays(i).ToString();
+                days[i] = DateTime.Today.AddDays(i).ToString(CultureInfo.InvariantCulture);
             }
             Variables.dayNotificationArray = days;
         }
@@ -49,7 +50,7 @@ namespace Assets.SimpleAndroidNotifications
             var days = Variables.dayNotificationArray;
             for (int i = 0; i < days.Length; i++)
             {
-                var delay = DateTime.Parse(days[i]) - DateTime.Now;
+                var delay = DateTime.Parse(days[i], CultureInfo.InvariantCulture) - DateTime.Now;
                 if (delay > TimeSpan.Zero)
                 {
                     NotificationManager.Send(delay, LocalizationSupport.GetString("notification_title"), LocalizationSupport.GetString("notification_daily"));

@@ -16,6 +16,7 @@ public class PlusTile : BaseObstacleTile
         {
             underTile.size *= scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
 
         // Plain factor, so the pulse rests at sizeBase * underTileScaleMin.
@@ -31,6 +32,7 @@ public class PlusTile : BaseObstacleTile
         {
             // Pulse up, then down, 0.1 s each. The tweens write currentSize and onUpdate copies it
             // onto the renderer.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
 
             sequence.Append(

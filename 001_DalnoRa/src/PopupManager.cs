@@ -50,12 +50,12 @@ public class PopupManager : MonoBehaviour
     public PopupStruct Popup(string name)
     {
         popupStruct.isInstantiate = false;
-        // A stored instance that Unity has destroyed compares equal to null, so both maps are
-        // rebuilt and a fresh instance is made.
+        // A stored instance that Unity has destroyed compares equal to null, so its entry is
+        // dropped and a fresh instance is made; the other instances are kept.
         if (Popups.ContainsKey(name) && Popups[name] == null)
         {
             popups.Clear();
-            Popups.Clear();
+            Popups.Remove(name);
             ListToDictionary();
         }
         if (!Popups.ContainsKey(name))

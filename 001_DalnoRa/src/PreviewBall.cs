@@ -41,8 +41,12 @@ public class PreviewBall : PoolableObject
     /// </summary>
     public void FadeOut()
     {
-        // Any running fade of the same kind is killed first so two fades never drive the alpha
-        // together. Despite its name, this one fades up to fully opaque.
+        // Any running fade is killed first so two fades never drive the alpha together. Despite
+        // its name, this one fades up to fully opaque.
+        if (fadeIn != null && fadeIn.active)
+        {
+            fadeIn.Kill();
+        }
         if (fadeOut != null && fadeOut.active)
         {
             fadeOut.Kill();
@@ -59,12 +63,16 @@ public class PreviewBall : PoolableObject
     /// </summary>
     public void FadeIn()
     {
+        if (fadeOut != null && fadeOut.active)
+        {
+            fadeOut.Kill();
+        }
         if (fadeIn != null && fadeIn.active)
         {
             fadeIn.Kill();
         }
-        // Fades to transparent over 0.5 s, then deactivates the object; this tween is killed only
-        // by another FadeIn call, not by FadeOut.
+        // Fades to transparent over 0.5 s, then deactivates the object, unless FadeOut kills it
+        // first.
         fadeIn = spriteRenderer.DOFade(0, 0.5f);
         fadeIn.onUpdate = () =>
         {

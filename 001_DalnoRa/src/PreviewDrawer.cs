@@ -53,17 +53,18 @@ public class PreviewDrawer : MonoBehaviour
 
         // Initial collision check
         Vector2 hitPosition = startPosition;
-        // If nothing is hit within 1000 units, the bounce point and normal keep their values from
-        // the previous call, which are zero before any hit.
+        // If nothing is hit within 1000 units, the line bends at the start with no normal, so it
+        // runs straight along the direction.
+        normal = Vector3.zero;
         if (Physics.SphereCast(startPosition, ballSize, direction, out var hit, 1000f, collisionMask,
                 QueryTriggerInteraction.Ignore))
         {
             // hit.distance is the distance travelled along the cast, so this is the sphere centre
             // at contact, not the surface point.
             hitPosition = startPosition + direction.normalized * hit.distance;
-            physicsBallSpawnPosition = hitPosition;
             normal = hit.normal;
         }
+        physicsBallSpawnPosition = hitPosition;
 
         SecondTouch(direction, normal);
     }

@@ -46,6 +46,7 @@ public class QuadTile : BaseObstacleTile
         {
             underTile.size *= scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
 
         sizeStart = new Vector2(underTileScaleMin, underTileScaleMin);
@@ -58,6 +59,7 @@ public class QuadTile : BaseObstacleTile
         if (underTile != null)
         {
             // The pulse is skipped entirely when there is no under-tile.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
 
             sequence.Append(DOTween

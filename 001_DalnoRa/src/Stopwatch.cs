@@ -11,6 +11,8 @@ public class Stopwatch : MonoBehaviour
 
     [HideInInspector] float accTime;
 
+    bool runningBeforePause;
+
     void Start()
     {
         isGameStopped = true;
@@ -25,9 +27,8 @@ public class Stopwatch : MonoBehaviour
 
             if (accTime >= 1.0f)
             {
-                // The counter is reset rather than reduced by one, so any time beyond a full
-                // second is dropped.
-                accTime = 0f;
+                // The time beyond a full second is kept for the next one.
+                accTime -= 1.0f;
                 timer++;
             }
         }
@@ -45,12 +46,17 @@ public class Stopwatch : MonoBehaviour
 
     private void OnApplicationPause(bool pauseStatus)
     {
+        // The clock goes on after a pause only if it was running before it.
         if (pauseStatus == false)
         {
-            StartS();
+            if (runningBeforePause)
+            {
+                StartS();
+            }
         }
         else
         {
+            runningBeforePause = isGameStopped;
             StopS();
         }
     }

@@ -16,6 +16,7 @@ public class TTile : BaseObstacleTile
         {
             underTile.size *= scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
 
         // Plain factor, so the pulse settles at sizeBase * underTileScaleMin, not at sizeBase.
@@ -33,6 +34,7 @@ public class TTile : BaseObstacleTile
         {
             // Grows to the peak, then shrinks to the rest size, over 0.1 s each. The tweens only
             // write currentSize; onUpdate copies it onto the renderer.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
 
             sequence.Append(

@@ -59,6 +59,7 @@ public class ZTile : BaseObstacleTile
         {
             underTile.size *= scaleVector;
             sizeBase = underTile.size;
+            currentSize = sizeBase;
         }
 
         // The pulse settles at underTileScaleMin times the base size.
@@ -74,7 +75,8 @@ public class ZTile : BaseObstacleTile
         if (underTile != null)
         {
             // Two 0.1 s linear steps: up to the peak, then down to the minimum. The first pulse
-            // starts from currentSize, which is zero until a pulse has run.
+            // starts from currentSize, which is the base size until a pulse has run.
+            sequence?.Kill();
             sequence = DOTween.Sequence();
 
             sequence.Append(DOTween

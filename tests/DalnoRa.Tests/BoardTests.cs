@@ -3,6 +3,7 @@
 // rules these rest on (the aim limit, a tile broken at 0, the borders' bounce).
 using System;
 using System.Linq;
+using System.Reflection;
 using DalnoRa.Host;
 using UnityEngine;
 using UnityEngine.Headless;
@@ -38,6 +39,36 @@ namespace DalnoRa.Tests
             Assert.True(Logged("moves left: 10 of 10  balls in play: 0"));
             Assert.True(Logged("row 0: 1:Quad1x1:4 2:Quad1x1:4 3:Quad1x1:4 4:Quad1x1:4 5:Quad1x1:4"));
             Assert.True(Logged("row 2: 1:Quad1x1:5 3:Quad1x1:20 5:Quad1x1:5"));
+        }
+
+        [Fact]
+        public void ATileSetUpSwellsFromItsOwnSize()
+        {
+            StartLevel();
+            BaseObstacleTile tile = Pool.Instance.Get(Cells[0, 1].Tile.ObstacleType, 4);
+            var under = (SpriteRenderer)typeof(BaseObstacleTile).GetField("underTile", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tile);
+            var size = (Vector2)tile.GetType().GetField("sizeBase", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tile);
+            Assert.True(size.x > 0);
+            for (int i = 0; i < 10; i++)
+            {
+                Engine.Step();
+                Assert.True(under.size.x >= size.x - 0.001f, $"{under.size.x} < {size.x}");
+            }
+        }
+
+        [Fact]
+        public void AnAimClearedAndShownAgainAtOnceStaysShown()
+        {
+            StartLevel();
+            Type("touch 562.5 1500", "drag 562.5 1400");
+            PreviewDrawer drawer = AppManager.gameManager.BallsSpawner.PreviewDrawer;
+            int dots = drawer.gameObject.GetComponentsInChildren<PreviewBall>().Length;
+            Assert.True(dots > 0);
+            // As the tutorial redraws its path.
+            drawer.ClearPreview();
+            drawer.AppearPreview();
+            Type("wait 1");
+            Assert.Equal(dots, drawer.gameObject.GetComponentsInChildren<PreviewBall>().Length);
         }
 
         [Fact]

@@ -39,6 +39,18 @@ namespace DalnoRa.Tests
         }
 
         [Fact]
+        public void ScreenHiddenWhileItFadesInEndsHiddenAndLetsInputThrough()
+        {
+            var (screen, group) = Screen();
+            screen.Activate();
+            Engine.RunSeconds(0.2f);
+            screen.Deactivate();
+            Engine.RunSeconds(0.6f);
+            Assert.Equal(0f, group.alpha);
+            Assert.False(group.blocksRaycasts);
+        }
+
+        [Fact]
         public void ScreenChangesAtOnceWhenImmediate()
         {
             var (screen, group) = Screen();

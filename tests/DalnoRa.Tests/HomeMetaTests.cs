@@ -1,12 +1,14 @@
 // The home meta systems, run from the home screen: daily reward, lives, ball shop, VIP, safe, sale,
 // spin wheel, rewarded-ad coins and the gift.
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using AppodealAds.Unity.Api;
 using DalnoRa.Core;
 using DalnoRa.Game.Common;
+using DalnoRa.Game.Popups;
 using DalnoRa.Game.UI;
 using DalnoRa.Host;
 using UnityEngine;
@@ -41,7 +43,7 @@ namespace DalnoRa.Tests
 
         static string[] Week(int startDaysAgo)
         {
-            return Enumerable.Range(0, 7).Select(i => DateTime.Today.AddDays(i - startDaysAgo).ToString()).ToArray();
+            return Enumerable.Range(0, 7).Select(i => DateTime.Today.AddDays(i - startDaysAgo).ToString(CultureInfo.InvariantCulture)).ToArray();
         }
 
         [Fact]
@@ -163,7 +165,9 @@ namespace DalnoRa.Tests
             Type("tap Ball1");
             Assert.Equal(1, Variables.Ball);
             Variables.TotalCoins = Variables.BallRandomCoins;
-            Type("tap OnButtonPressed", "wait 1");
+            // A second tap while the pick runs does not pay again.
+            Type("tap OnButtonPressed", "tap OnButtonPressed", "wait 1");
+            Assert.Single(Log, l => l.Contains("analytics: item_spent") && l.Contains("ballRandom"));
             Assert.Equal(0, Variables.TotalCoins);
             Assert.Equal(3, Variables.BallActivationArray.Count(b => b));
             Assert.True(Variables.BallActivationArray[Variables.Ball - 1]);
@@ -209,7 +213,7 @@ namespace DalnoRa.Tests
             Restart(() =>
             {
                 Variables.LevelNeedPlay = Variables.SafeActivateLevel;
-                Variables.SafeDateTimeCollect = DateTime.Now.AddMinutes(30).ToString();
+                Variables.SafeDateTimeCollect = DateTime.Now.AddMinutes(30).ToString(CultureInfo.InvariantCulture);
             });
             Assert.Equal("SafePopup", Top());
             Assert.StartsWith("29:", Text("time"));
@@ -231,14 +235,16 @@ namespace DalnoRa.Tests
             Restart(() =>
             {
                 Variables.SafeTotalCoins = coins;
-                Variables.SafeDateTimeCollect = end.ToString();
-                Variables.SafeDateTimeBuy = end.AddDays(Variables.SafeTimeSpanTimeBuy).ToString();
+                Variables.SafeDateTimeCollect = end.ToString(CultureInfo.InvariantCulture);
+                Variables.SafeDateTimeBuy = end.AddDays(Variables.SafeTimeSpanTimeBuy).ToString(CultureInfo.InvariantCulture);
             });
             Assert.Equal(IdDateTime.Collect, SafeSystem.idDateTime);
             Thread.Sleep(Math.Max(0, (int)(end - DateTime.Now).TotalMilliseconds + 100));
             Engine.Step();
             Assert.Equal(phase, SafeSystem.idDateTime);
             Assert.Equal(kept, Variables.SafeTotalCoins);
+            StartGame();
+            Assert.Equal(phase, SafeSystem.idDateTime);
         }
 
         [Fact]
@@ -272,6 +278,11 @@ namespace DalnoRa.Tests
             Type("tap OnCloseButtonPressed", "tap OnClickAdSpin", "wait 5");
             Assert.Contains(Variables.TotalCoins - coins, prizes);
             Assert.Equal(Variables.MaxSpin - 1, Variables.TotalSpin);
+            // A video skipped after the tap gives the button back.
+            var adButton = GameObject.Find("spinBtnAd").GetComponent<AnimatedButton>();
+            adButton.interactable = false;
+            SpinWheelPopup.Instance.onRewardedVideoClosed(false);
+            Assert.True(adButton.interactable);
         }
 
         [Fact]
@@ -280,7 +291,7 @@ namespace DalnoRa.Tests
             Restart(() =>
             {
                 Variables.TotalSpin = 0;
-                Variables.DateAcivateSpin = DateTime.Now.AddSeconds(-1).ToString();
+                Variables.DateAcivateSpin = DateTime.Now.AddSeconds(-1).ToString(CultureInfo.InvariantCulture);
             });
             Type("tap SpinButtonAdv");
             Assert.Equal(Variables.MaxSpin, Variables.TotalSpin);
@@ -308,11 +319,21 @@ namespace DalnoRa.Tests
             Restart(() =>
             {
                 Variables.TotalLives = Variables.MaxLives - 5;
-                Variables.EntryTime = DateTime.Now.AddDays(-Variables.LongReturn).ToString();
+                Variables.EntryTime = DateTime.Now.AddDays(-Variables.LongReturn).ToString(CultureInfo.InvariantCulture);
             });
             Type("tap OnButtonPressed");
             Assert.Equal(Variables.MaxLives, Variables.TotalLives);
             Assert.True(Logged("transaction_context=gift, amount=5, item_id=Lifes"));
+        }
+
+        [Fact]
+        public void AVisitSavedUnderOneCultureIsReadUnderAnother()
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Restart(() => CultureInfo.CurrentCulture = new CultureInfo("en-US"));
+            CultureInfo.CurrentCulture = culture;
+            Assert.DoesNotContain(Log, l => l.Contains("Exception"));
         }
 
         void IDisposable.Dispose()

@@ -176,6 +176,16 @@ namespace DalnoRa.Tests
             Assert.Same(settings, Commands.OpenPopups(out _).Single());
             Assert.True(panel.gameObject.activeSelf);
             Assert.Equal(0f, GameObject.Find("soundSlider").GetComponent<Slider>().value);
+
+            // A popup lost with its scene is made again; the others are still reused.
+            Type("tap OnSaveButtonPressed");
+            Object.Destroy(loading.gameObject);
+            Type("wait 0.1");
+            home.OpenPopup<LoadingPopup>("LoadingPopup", popup => loading = popup);
+            Assert.True(loading != null);
+            loading.Close();
+            Type("tap OnSettingsButtonPressed");
+            Assert.Same(settings, Commands.OpenPopups(out _).Single());
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DalnoRa.Core;
 using DalnoRa.Game.Popups;
 using UnityEngine;
@@ -21,7 +22,7 @@ namespace GarvaVex
         private void OnEnable()
         {
             // On parse failure timeStamp stays default, so the first Update activates the spin.
-            DateTime.TryParse(Variables.DateAcivateSpin, out timeStamp);
+            DateTime.TryParse(Variables.DateAcivateSpin, CultureInfo.InvariantCulture, DateTimeStyles.None, out timeStamp);
             this.gameObject.SetActive(true);
             textLogo.gameObject.SetActive(true);
         }
@@ -63,7 +64,7 @@ namespace GarvaVex
             var date = DateTime.Now;
             date = date.AddHours(Variables.TimeSpanSpin);
             // Stored in current-culture format, which the TryParse in OnEnable must read back.
-            Variables.DateAcivateSpin = date.ToString();
+            Variables.DateAcivateSpin = date.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

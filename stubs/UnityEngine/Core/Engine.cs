@@ -15,6 +15,7 @@ namespace UnityEngine.Headless
             public float at;
             public Action action;
             public Object owner;
+            public string method;
         }
 
         class State
@@ -379,9 +380,14 @@ namespace UnityEngine.Headless
 
         // ---- scheduling ----
 
-        internal static void Schedule(float delay, Action action, Object owner = null)
+        internal static void Schedule(float delay, Action action, Object owner = null, string method = null)
         {
-            scheduled.Add(new Scheduled { at = Time.time + delay, action = action, owner = owner });
+            scheduled.Add(new Scheduled { at = Time.time + delay, action = action, owner = owner, method = method });
+        }
+
+        internal static void Unschedule(Object owner, string method)
+        {
+            scheduled.RemoveAll(s => s.owner == owner && s.method == method);
         }
 
         // ---- frames ----

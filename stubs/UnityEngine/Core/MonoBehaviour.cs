@@ -19,7 +19,16 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             MethodInfo m = Engine.FindMethod(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, null));
+            Coroutine co = StartCoroutine((IEnumerator)m.Invoke(this, null));
+            co.methodName = methodName;
+            return co;
+        }
+
+        public void StopCoroutine(string methodName)
+        {
+            foreach (Coroutine co in Engine.coroutines)
+                if (co.owner == this && co.methodName == methodName)
+                    co.finished = true;
         }
 
         public void StopCoroutine(Coroutine routine)
@@ -30,7 +39,12 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Engine.Schedule(time, () => Engine.Send(this, methodName), this);
+            Engine.Schedule(time, () => Engine.Send(this, methodName), this, methodName);
+        }
+
+        public void CancelInvoke(string methodName)
+        {
+            Engine.Unschedule(this, methodName);
         }
 
         public static void print(object message)
@@ -49,6 +63,7 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool finished;
         internal object waitingFor;
+        internal string methodName;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
         {

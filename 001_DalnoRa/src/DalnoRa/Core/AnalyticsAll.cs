@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using DalnoRa.Game.Common;
 using UnityEngine;
 using UnityEngine.Analytics;
@@ -355,7 +356,7 @@ namespace DalnoRa.Core
         /// <summary>
         /// Reports one purchase as revenue to four services. The decimal price is cast to double
         /// for AppMetrica and Appodeal, which can lose precision beyond double range. AppLovin gets
-        /// it as text from decimal.ToString, which follows the current culture.
+        /// it as text with a decimal point, whatever the device's culture.
         /// </summary>
         public void transaction(string productId, decimal price, string currency)
         {
@@ -367,7 +368,7 @@ namespace DalnoRa.Core
             Appodeal.trackInAppPurchase((double)price, currency);
 
             applovin_transaction_customParams.Clear();
-            applovin_transaction_customParams.Add("amount", price.ToString());
+            applovin_transaction_customParams.Add("amount", price.ToString(CultureInfo.InvariantCulture));
             applovin_transaction_customParams.Add("currency", currency);
             AppLovin.TrackEvent("iap", applovin_transaction_customParams);
         }

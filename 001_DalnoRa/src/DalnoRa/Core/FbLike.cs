@@ -45,6 +45,7 @@ namespace DalnoRa.Core
             {
                 AndroidJavaObject appInfo = appList.Call<AndroidJavaObject>("get", i);
                 string packageNew = appInfo.Get<string>("packageName");
+                appInfo.Dispose();
 
                 if (packageNew.CompareTo(package) == 0)
                 {

@@ -17,6 +17,11 @@ public class RemoteTuningVariables : MonoBehaviour
             += HandleRemoteSettings;
     }
 
+    private void OnDestroy()
+    {
+        RemoteSettings.Completed -= HandleRemoteSettings;
+    }
+
     /// <summary>
     /// This runs on every Completed callback, even when the fetch failed or nothing changed,
     /// because all three arguments are ignored. Each GetInt falls back to the current value, so

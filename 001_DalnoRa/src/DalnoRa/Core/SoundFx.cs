@@ -50,6 +50,8 @@ namespace DalnoRa.Core
             // This rewinds the source so the next Play on this pooled object starts from the
             // beginning.
             audioSource.timeSamples = 0;
+            // The return that Play scheduled is replaced by this one, so it happens once.
+            CancelInvoke("DisableSoundFx");
             Invoke("DisableSoundFx", 0.1f);
         }
 

@@ -1,6 +1,7 @@
 using DalnoRa.Game.Common;
 using UnityEngine;
 using System;
+using System.Globalization;
 
 namespace DalnoRa.Core
 {
@@ -1183,7 +1184,7 @@ namespace DalnoRa.Core
             // it is read. This key also uses a different format from NextLifeTime, which stores
             // ToBinary, so the two can't be parsed the same way. The key keeps the spelling
             // "DateAcivateSpin", and any other spelling reads an unset entry.
-            get { return ZPlayerPrefs.GetString("DateAcivateSpin", DateTime.Now.ToString()); }
+            get { return ZPlayerPrefs.GetString("DateAcivateSpin", DateTime.Now.ToString(CultureInfo.InvariantCulture)); }
             set
             {
                 ZPlayerPrefs.SetString("DateAcivateSpin", value);
@@ -1299,7 +1300,7 @@ namespace DalnoRa.Core
             // Same culture-dependent DateTime.ToString() format as DateAcivateSpin, with the same
             // parsing caveat. While unset, each read returns the current time, so a first-run
             // check sees "now" rather than a past date.
-            get { return ZPlayerPrefs.GetString("SafeDateTimeCollect", DateTime.Now.ToString()); }
+            get { return ZPlayerPrefs.GetString("SafeDateTimeCollect", DateTime.Now.ToString(CultureInfo.InvariantCulture)); }
             set
             {
                 ZPlayerPrefs.SetString("SafeDateTimeCollect", value);
@@ -1311,7 +1312,7 @@ namespace DalnoRa.Core
         {
             // Same format and unset behaviour as SafeDateTimeCollect. The two dates are stored
             // under separate keys and are never tied together here.
-            get { return ZPlayerPrefs.GetString("SafeDateTimeBuy", DateTime.Now.ToString()); }
+            get { return ZPlayerPrefs.GetString("SafeDateTimeBuy", DateTime.Now.ToString(CultureInfo.InvariantCulture)); }
             set
             {
                 ZPlayerPrefs.SetString("SafeDateTimeBuy", value);

@@ -54,6 +54,7 @@ namespace DalnoRa.Game.Common
             else if (instance != this)
             {
                 Destroy(gameObject);
+                return;
             }
             DontDestroyOnLoad(gameObject);
             // The subsystems must sit on the same GameObject as this manager; otherwise

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DalnoRa.Core;
 using DalnoRa.Game.Popups;
 using UnityEngine;
@@ -33,8 +34,8 @@ namespace DalnoRa.Game.Common
             amountCoins3 = Core.Variables.SafeCoinsPackage2;
             coins = Core.Variables.SafeTotalCoins;
             coefficient = Core.Variables.SafeСoefficientCoins;
-            System.DateTime.TryParse(Core.Variables.SafeDateTimeCollect, out DateTimeCollect);
-            System.DateTime.TryParse(Core.Variables.SafeDateTimeBuy, out DateTimeBuy);
+            System.DateTime.TryParse(Core.Variables.SafeDateTimeCollect, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeCollect);
+            System.DateTime.TryParse(Core.Variables.SafeDateTimeBuy, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTimeBuy);
             // Restores the phase from stored local time strings. A future collect time means the
             // safe is still filling; otherwise the buy phase applies only while its end is in the
             // future and the safe holds at least SafeCoinsPackage1 coins.
@@ -149,10 +150,8 @@ namespace DalnoRa.Game.Common
                 {
                     idDateTime = IdDateTime.Buy;
                     DateTime = DateTimeBuy;
-                    var High = System.DateTime.Now;
-                    High = High.AddDays(Core.Variables.SafeTimeSpanTimeBuy + Core.Variables.SafeTimeSpanTimeCollect);
-                    
-                    Core.Variables.SafeDateTimeCollect = High.ToString();
+                    // The collect time that just passed is kept, so Start restores the buy phase.
+                    Core.Variables.SafeDateTimeCollect = DateTimeCollect.ToString(CultureInfo.InvariantCulture);
                 }
                 else if (idDateTime == IdDateTime.Collect || idDateTime == IdDateTime.Buy)
                 {
@@ -189,9 +188,9 @@ namespace DalnoRa.Game.Common
         {
             idDateTime = IdDateTime.Buy;
             DateTimeCollect = System.DateTime.Now;
-            Core.Variables.SafeDateTimeCollect = DateTimeCollect.ToString();
+            Core.Variables.SafeDateTimeCollect = DateTimeCollect.ToString(CultureInfo.InvariantCulture);
             DateTimeBuy = DateTimeCollect.AddDays(Core.Variables.SafeTimeSpanTimeBuy);
-            Core.Variables.SafeDateTimeBuy = DateTimeBuy.ToString();
+            Core.Variables.SafeDateTimeBuy = DateTimeBuy.ToString(CultureInfo.InvariantCulture);
             DateTime = DateTimeBuy;
         }
 
@@ -202,9 +201,9 @@ namespace DalnoRa.Game.Common
         public void TimeUp()
         {
             DateTimeCollect = System.DateTime.Now.AddDays(Core.Variables.SafeTimeSpanTimeCollect);
-            Core.Variables.SafeDateTimeCollect = DateTimeCollect.ToString();
+            Core.Variables.SafeDateTimeCollect = DateTimeCollect.ToString(CultureInfo.InvariantCulture);
             DateTimeBuy = DateTimeCollect.AddDays(Core.Variables.SafeTimeSpanTimeBuy);
-            Core.Variables.SafeDateTimeBuy = DateTimeBuy.ToString();
+            Core.Variables.SafeDateTimeBuy = DateTimeBuy.ToString(CultureInfo.InvariantCulture);
             idDateTime = IdDateTime.Collect;
             DateTime = DateTimeCollect;
         }

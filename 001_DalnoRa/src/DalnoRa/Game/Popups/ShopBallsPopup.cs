@@ -126,9 +126,11 @@ namespace DalnoRa.Game.Popups {
 
         public void buyRandom() {           
             // listfreeBall refills freeBall, and activateBall picks from it later. With no locked
-            // balls left, nothing plays and no coins are spent.
+            // balls left, nothing plays and no coins are spent. A pick still waiting is replaced,
+            // so the price is spent once.
             if (listfreeBall().Count > 0) {
                 animator_.Play("RandomBall");
+                StopCoroutine("activateBall");
                 StartCoroutine("activateBall");
             }
         }

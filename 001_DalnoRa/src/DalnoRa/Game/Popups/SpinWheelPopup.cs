@@ -87,6 +87,7 @@ namespace DalnoRa.Game.Popups {
 					} else if (DalnoRa.Core.Variables.TotalSpin > 0) {
 						spinBtnAd.SetActive(true);
 						availableAdSpin.gameObject.SetActive(true);
+						availableAdSpin.text = "(" + DalnoRa.Core.Variables.TotalSpin + "/" + DalnoRa.Core.Variables.MaxSpin + ")";
 						}
 					else {
 						spinTimer.gameObject.SetActive(true);
@@ -290,6 +291,7 @@ namespace DalnoRa.Game.Popups {
 		//Called when rewarded video closed
 		public void onRewardedVideoClosed (bool finished) {
 			if (!finished) {
+				spinBtnAd.GetComponent<AnimatedButton>().interactable = true;
 				AnalyticsAll.instance.ad_skip(true,TypeAd.rewardedVideo,FromAd.spinWheel);
 			}
 		}

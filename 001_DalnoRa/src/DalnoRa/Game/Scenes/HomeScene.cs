@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using DalnoRa.Core;
 using DalnoRa.Game.Common;
 using DalnoRa.Game.Popups;
@@ -82,7 +83,7 @@ namespace DalnoRa.Game.Scenes
 			// afterwards, so this check always measures from the previous visit.
 			if (Variables.EntryTime != "")
 			{
-				DateTime date = DateTime.Parse(Variables.EntryTime).AddDays(Variables.LongReturn);
+				DateTime date = DateTime.Parse(Variables.EntryTime, CultureInfo.InvariantCulture).AddDays(Variables.LongReturn);
 
 				if (DateTime.Compare(date, DateTime.Now) <= 0)
 				{
@@ -92,7 +93,7 @@ namespace DalnoRa.Game.Scenes
 
 
 
-			Variables.EntryTime = DateTime.Now.ToString();
+			Variables.EntryTime = DateTime.Now.ToString(CultureInfo.InvariantCulture);
 
 
 
@@ -226,7 +227,7 @@ namespace DalnoRa.Game.Scenes
 			{
 				if (!Variables.dayNotificationActivationArray[i])
 				{
-					if (DateTime.Compare(DateTime.Parse(Variables.dayNotificationArray[i]), DateTime.Now) <= 0)
+					if (DateTime.Compare(DateTime.Parse(Variables.dayNotificationArray[i], CultureInfo.InvariantCulture), DateTime.Now) <= 0)
 					{
 						sum = sum + 1;
 					}

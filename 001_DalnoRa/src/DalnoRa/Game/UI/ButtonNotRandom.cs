@@ -55,6 +55,7 @@ namespace DalnoRa.Game.UI
                 
                 ball.overrideSprite = Resources.Load<Sprite>("Ball/" + ballNumber);
                 button.SetActive(false);
+                checkMark.SetActive(true);
                 
                 statusBall_ = statusBall.selected;
             }

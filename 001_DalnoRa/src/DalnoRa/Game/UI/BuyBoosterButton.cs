@@ -95,9 +95,8 @@ namespace DalnoRa.Game.UI
                     else
                     {
                         // Selection flags live on PuzzleMatchManager, not on the button, so they
-                        // outlast the popup. If any booster is selected, only the selected ones
-                        // get a check mark, and a button whose own flag is off is left as it is.
-                        // The count is shown only when nothing is selected.
+                        // outlast the popup. A selected booster gets a check mark; the others
+                        // show their count.
                         if (PuzzleMatchManager.instance.EnergyBall || PuzzleMatchManager.instance.RocketHorizontal || PuzzleMatchManager.instance.RocketVertical)
                         {
                             switch (boosterType)
@@ -107,17 +106,29 @@ namespace DalnoRa.Game.UI
                                     {
                                         CheckMark();
                                     }
+                                    else
+                                    {
+                                        Amount();
+                                    }
                                     break;
                                 case BoosterType.RocketHorizontal:
                                     if (PuzzleMatchManager.instance.RocketHorizontal)
                                     {
                                         CheckMark();
                                     }
+                                    else
+                                    {
+                                        Amount();
+                                    }
                                     break;
                                 case BoosterType.RocketVertical:
                                     if (PuzzleMatchManager.instance.RocketVertical)
                                     {
                                         CheckMark();
+                                    }
+                                    else
+                                    {
+                                        Amount();
                                     }
                                     break;
                             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Collections;
 using System.Collections.Generic;
 using DalnoRa.Core;
@@ -48,7 +49,7 @@ namespace DalnoRa.Game.UI
             Amount.text = "+ " + AmountGift((int)days);
             // A day counts as reached when it is already claimed or its stored date string, read
             // by DateTime.Parse, is now or earlier.
-            if (Variables.dayNotificationActivationArray[(int)days - 1] || DateTime.Compare(DateTime.Parse(Variables.dayNotificationArray[(int)days - 1]), DateTime.Now) <= 0)
+            if (Variables.dayNotificationActivationArray[(int)days - 1] || DateTime.Compare(DateTime.Parse(Variables.dayNotificationArray[(int)days - 1], CultureInfo.InvariantCulture), DateTime.Now) <= 0)
             {
                 image.sprite = orange;
                 checkmark.SetActive(true);
